@@ -85,7 +85,7 @@ public class Configuration{
 	}
 	
 	public eInputMode getInputMode(){
-		return (eInputMode)PlayerPrefs.GetInt("InputMode",(int)eInputMode.Tap);
+		return (eInputMode)PlayerPrefs.GetInt("InputMode",(int)eInputMode.buttons);
 	}
 	
 	public void setInputMode(eInputMode pMode){

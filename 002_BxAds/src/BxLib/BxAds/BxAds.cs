@@ -19,6 +19,8 @@ namespace BxLib.BxAds
 		
 		[SerializeField]
 		private bool m_debug = false;
+
+		public string strCardAchievement1;
 		
 		private Action<bool> m_promptCallback = null;
 		private Action<bool> m_getCoinsAdClosedCallback = null;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Examples that come with BxLib; SPGameManager names the namespace.
+/// </summary>
+namespace BxLibExamples
+{
+}

@@ -1,0 +1,4 @@
+// Stand-in for the Parse backend SDK: Configuration only names its namespace, so it is empty.
+namespace Parse
+{
+}

@@ -1,0 +1,164 @@
+// Stand-in for the Unity engine's Animator and AnimationCurve: written for this build, not Unity's
+// code. The animator plays nothing: it remembers the state last played and its parameters.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		[System.NonSerialized] string m_State = "";
+		[System.NonSerialized] readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
+		public float speed = 1f;
+
+		public void Play(string stateName)
+		{
+			Play(stateName, -1, 0f);
+		}
+
+		public void Play(string stateName, int layer)
+		{
+			Play(stateName, layer, 0f);
+		}
+
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			m_State = stateName;
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo(m_State);
+		}
+
+		public void SetTrigger(string name)
+		{
+			m_Parameters[name] = true;
+		}
+
+		public void ResetTrigger(string name)
+		{
+			m_Parameters[name] = false;
+		}
+
+		public void SetBool(string name, bool value)
+		{
+			m_Parameters[name] = value;
+		}
+
+		public bool GetBool(string name)
+		{
+			object value;
+			return m_Parameters.TryGetValue(name, out value) && value is bool && (bool)value;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			m_Parameters[name] = value;
+		}
+
+		public float GetFloat(string name)
+		{
+			object value;
+			return m_Parameters.TryGetValue(name, out value) && value is float ? (float)value : 0f;
+		}
+
+		public void SetInteger(string name, int value)
+		{
+			m_Parameters[name] = value;
+		}
+
+		public int GetInteger(string name)
+		{
+			object value;
+			return m_Parameters.TryGetValue(name, out value) && value is int ? (int)value : 0;
+		}
+	}
+
+	public struct AnimatorStateInfo
+	{
+		readonly string m_Name;
+
+		internal AnimatorStateInfo(string name)
+		{
+			m_Name = name;
+		}
+
+		public bool IsName(string name)
+		{
+			return m_Name == name;
+		}
+
+		public float normalizedTime
+		{
+			get { return 0f; }
+		}
+
+		public float length
+		{
+			get { return 0f; }
+		}
+	}
+
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+		public float inTangent;
+		public float outTangent;
+
+		public Keyframe(float time, float value) : this(time, value, 0f, 0f)
+		{
+		}
+
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+	}
+
+	[System.Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			this.keys = keys;
+		}
+
+		public int length
+		{
+			get { return keys == null ? 0 : keys.Length; }
+		}
+
+		public Keyframe this[int index]
+		{
+			get { return keys[index]; }
+		}
+
+		/// <summary>Hermite interpolation between the keys, clamped to the first and last.</summary>
+		public float Evaluate(float time)
+		{
+			if (keys == null || keys.Length == 0)
+				return 0f;
+			if (time <= keys[0].time)
+				return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+			{
+				Keyframe a = keys[i - 1], b = keys[i];
+				if (time > b.time)
+					continue;
+				float dt = b.time - a.time;
+				if (dt <= 0f)
+					return b.value;
+				float t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
+				return (2f * t3 - 3f * t2 + 1f) * a.value + (t3 - 2f * t2 + t) * a.outTangent * dt
+					+ (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * b.inTangent * dt;
+			}
+			return keys[keys.Length - 1].value;
+		}
+	}
+}

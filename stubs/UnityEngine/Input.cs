@@ -1,0 +1,129 @@
+// Stand-in for the Unity engine's Input: written for this build, not Unity's code.
+// A host or a test sets the input of the next frame through Engine; presses last one frame.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		internal static Touch[] s_Touches = new Touch[0];
+		internal static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
+		internal static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
+		internal static Vector3 s_Acceleration;
+		static Vector3 s_MousePosition;
+		static bool s_MouseHeld, s_MouseDown, s_MouseUp;
+
+		public static bool multiTouchEnabled = true;
+
+		public static Touch[] touches
+		{
+			get { return (Touch[])s_Touches.Clone(); }
+		}
+
+		public static int touchCount
+		{
+			get { return s_Touches.Length; }
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			return s_Touches[index];
+		}
+
+		public static Vector3 mousePosition
+		{
+			get { return s_MousePosition; }
+		}
+
+		public static Vector3 acceleration
+		{
+			get { return s_Acceleration; }
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return button == 0 && s_MouseHeld;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && s_MouseDown;
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return button == 0 && s_MouseUp;
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return s_KeysDown.Contains(key);
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return s_KeysDown.Contains(key);
+		}
+
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return false;
+		}
+
+		public static float GetAxis(string axisName)
+		{
+			float value;
+			return s_Axes.TryGetValue(axisName, out value) ? value : 0f;
+		}
+
+		public static float GetAxisRaw(string axisName)
+		{
+			return GetAxis(axisName);
+		}
+
+		internal static void SetMouse(Vector3 position, bool held)
+		{
+			s_MousePosition = position;
+			if (held && !s_MouseHeld)
+				s_MouseDown = true;
+			if (!held && s_MouseHeld)
+				s_MouseUp = true;
+			s_MouseHeld = held;
+		}
+
+		internal static void EndFrame()
+		{
+			s_Touches = new Touch[0];
+			s_KeysDown.Clear();
+			s_MouseDown = s_MouseUp = false;
+		}
+
+		internal static void Reset()
+		{
+			EndFrame();
+			s_Axes.Clear();
+			s_Acceleration = Vector3.zero;
+			s_MousePosition = Vector3.zero;
+			s_MouseHeld = false;
+		}
+	}
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled
+	}
+}
