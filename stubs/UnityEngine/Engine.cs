@@ -554,7 +554,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(NonSerializedAttribute), false))
+			if (f.IsStatic || f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsDefined(typeof(NonSerializedAttribute), false))
 				return false;
 			if (IsEngineType(f.DeclaringType))
 				return true;
@@ -564,7 +564,7 @@ namespace UnityEngine
 		static bool SerializableClass(Type t)
 		{
 			return t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && !t.IsArray
-				&& !typeof(Delegate).IsAssignableFrom(t) && (t.IsSerializable || t.IsDefined(typeof(SerializableAttribute), false))
+				&& !typeof(Delegate).IsAssignableFrom(t) && (t.Attributes & TypeAttributes.Serializable) != 0
 				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
