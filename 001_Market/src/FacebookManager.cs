@@ -357,12 +357,12 @@ public class FacebookManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns one more than the highest existing id, or 0 for an empty list or no cache: ids 0 and
+	/// Returns one more than the highest existing id, or 0 for an empty list: ids 0 and
 	/// 3 give 4.
 	/// </summary>
 	public int GenerateInternalGiftId(List<object> data) {
 		int myId = 0;
-		if (PlayerPrefs.HasKey("Gifts")) {
+		if (data.Count > 0) {
 			foreach(Dictionary<string, object> gift in data) {
 				int t = int.Parse(gift["id"].ToString());
 				if(t >= myId) {

@@ -1,0 +1,126 @@
+using System.Collections.Generic;
+using System.Reflection;
+using BxLib.Facebook;
+using Facebook;
+using UnityEngine;
+using Xunit;
+
+public class FacebookTests : EngineTest
+{
+	[Fact]
+	public void LoginReceiveAndAcceptGiftsShareAndFacebookProducts()
+	{
+		MyStore.ProductHat hat = new MyStore.ProductHat("hat-facebook", "", "Hat", "", 0f);
+		hat.IsFacebookProduct = true;
+		FacebookManager facebook = SignInService(hat);
+		Engine.Frame();
+		Service.Recipients.Add(Service.UserId);
+		List<bool> answers = new List<bool>();
+		facebook.SendGift(sent => answers.Add(sent));
+
+		facebook.Login(success => answers.Add(success));
+		Assert.True(facebook.IsLoggedIn);
+		Assert.Equal(1f, hat.Quantity);
+		FacebookManager.FacebookGift gift = Assert.Single(facebook.GetGiftData());
+		Assert.Equal(Service.UserId, gift.userId);
+		Assert.Equal(Common.GiftObjectId, gift.objectId);
+		facebook.ReceiveGift(gift.id);
+		Assert.Empty(facebook.GetGiftData());
+
+		facebook.InviteFriends(success => answers.Add(success));
+		facebook.Share(success => answers.Add(success));
+		facebook.ShareLevelUp("5", success => answers.Add(success));
+		facebook.ShareMinigames("120", eGames.PetFall, success => answers.Add(success));
+		Assert.Equal(new[] { true, true, true, true, true, true }, answers);
+		Assert.Equal(3, Service.Published.Count);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TakeAndShareAPhoto()
+	{
+		SignInService();
+		new GameObject("Main Camera").AddComponent<Camera>().gameObject.tag = "MainCamera";
+		new GameObject("Store Camera").AddComponent<Camera>();
+		new GameObject("Playroom").AddComponent<Playroom>().enabled = false;
+		Configuration.Instance.setScene(eScene.playroom);
+		TakePhoto photo = With(new GameObject("Gui take photo").AddComponent<TakePhoto>(),
+			"btn_takePicture", "btn_cancelPicture", "gui_buttons", "_popupSuccess", "_popupFailed", "_bannerChobi");
+		photo.gameObject.SetActive(false);
+		GuiHud hud = Set(With(new GameObject("Gui").AddComponent<GuiHud>(), "Gui_buttons"), "Gui_TakePhoto", photo.gameObject);
+		hud.enabled = false;
+		PopupSharePhoto popup = With(new GameObject("Popup share photo").AddComponent<PopupSharePhoto>(), "btn_SharePicture", "colliderBloquer");
+		Engine.Frame();
+
+		Tap(Get(popup, "btn_SharePicture"));
+		Assert.True(FB.IsLoggedIn);
+		Assert.True(photo.gameObject.activeSelf);
+		Tap(Get(photo, "btn_takePicture"));
+
+		Picture posted = Assert.IsType<Picture>(Assert.Single(Service.Published));
+		Assert.Equal(Service.UserId, posted.from);
+		Assert.Equal(Screen.width, posted.texture.width);
+		Assert.True(Get(photo, "_popupSuccess").activeSelf);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void GiftsReceivedInOneBatchGetDistinctIds()
+	{
+		FacebookManager facebook = SignInService();
+		Service.Recipients.Add(Service.UserId);
+		facebook.SendGift(null);
+		facebook.SendGift(null);
+		facebook.Login(null);
+
+		FacebookManager.FacebookGift[] gifts = facebook.GetGiftData();
+		Assert.Equal(2, gifts.Length);
+		Assert.NotEqual(gifts[0].id, gifts[1].id);
+	}
+
+	static FacebookManager SignInService(params MyStore.ProductHat[] hats)
+	{
+		Set(new GameObject("Store").AddComponent<MyStore>(), "m_hat", hats);
+		return new GameObject("Facebook").AddComponent<FacebookManager>();
+	}
+
+	/// <summary>Gives each named field a new child object; a button (btn_…) gets a collider, one below another.</summary>
+	static T With<T>(T component, params string[] fields) where T : Component
+	{
+		for (int i = 0; i < fields.Length; i++)
+		{
+			GameObject go = new GameObject(fields[i]);
+			go.transform.parent = component.transform;
+			go.transform.position = new Vector3(0f, 3f - 1.5f * i, 0f);
+			if (fields[i].StartsWith("btn_"))
+				go.AddComponent<BoxCollider2D>();
+			Set(component, fields[i], go);
+		}
+		return component;
+	}
+
+	static T Set<T>(T target, string field, object value)
+	{
+		Field(target, field).SetValue(target, value);
+		return target;
+	}
+
+	static GameObject Get(object target, string field)
+	{
+		return (GameObject)Field(target, field).GetValue(target);
+	}
+
+	static FieldInfo Field(object target, string field)
+	{
+		return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+	}
+
+	static void Tap(GameObject button)
+	{
+		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
+		Engine.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+		Engine.Frame();
+		Engine.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
+		Engine.Frame();
+	}
+}
