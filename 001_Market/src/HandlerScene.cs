@@ -46,6 +46,8 @@ public class HandlerScene : MonoBehaviour
 
 	private bool ShowTakePicture;
 
+	private bool ShowLoginFacebook;
+
 	private bool canChange = true;
 
 	private bool moveNext;
@@ -228,8 +230,35 @@ public class HandlerScene : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A player who is not logged in is invited to log in once _SecondsToInviteLogin have passed
+	/// since the first check; a logged-in player gets the Facebook action popups.
+	/// </summary>
 	private void PopupLoginFacebookController()
 	{
+		if (FB.IsLoggedIn)
+		{
+			this.PopupFacebookActionsController();
+		}
+		else if (!this.ShowLoginFacebook)
+		{
+			DateTime dateTime;
+			string savedLogin = PlayerPrefs.GetString("DatePopupLoginFacebook", string.Empty);
+			if (savedLogin != string.Empty)
+			{
+				dateTime = DateTime.Parse(savedLogin);
+			}
+			else
+			{
+				dateTime = DateTime.Now;
+				PlayerPrefs.SetString("DatePopupLoginFacebook", dateTime.ToString());
+			}
+			if ((DateTime.Now - dateTime).TotalSeconds > this._SecondsToInviteLogin)
+			{
+				UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupLoginFacebook(), new Vector3(0f, 0f, -20f), Quaternion.identity);
+				this.ShowLoginFacebook = true;
+			}
+		}
 	}
 
 	/// <summary>
