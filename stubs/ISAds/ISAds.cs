@@ -150,8 +150,16 @@ public class ISAds
 
 	public string getBXvalues(string property, string defaultValue)
 	{
-		if (DefaultTexts._lang != Getapplicationlanguage())
+		string language = Getapplicationlanguage();
+		if (DefaultTexts._lang != language)
 			DefaultTexts.loadTextsByLang();
+		// With no language set, DefaultTexts reads none: the English table is the one answered.
+		if (DefaultTexts._lang != language)
+		{
+			DefaultTexts._lang = language;
+			DefaultTexts._dLangEN = new Dictionary<string, string>();
+			DefaultTexts.loadENtexts();
+		}
 		string value = DefaultTexts.getTextValue(property);
 		return value == "-" ? defaultValue : value;
 	}
