@@ -1,0 +1,256 @@
+using System.Reflection;
+using BxLib.BxAds;
+using Market;
+using UnityEngine;
+using Xunit;
+
+public class AdsTests : EngineTest
+{
+	[Fact]
+	public void RewardedAdCreditsTheCoinsWhenTheAdCloses()
+	{
+		ISAds ads = StartAds();
+		MyStore store = Store();
+		Camera cam = Home();
+		popupRewardedAd popup = new GameObject("popupRewardedAd").AddComponent<popupRewardedAd>();
+		GameObject yes = Button(popup, "btn_yes", 0f);
+		Set(popup, "_AdsAvailable", new GameObject("AdsAvailable"));
+		Set(popup, "_AdsUnavailable", new GameObject("AdsUnavailable"));
+		Set(popup, "tx_coins", new GameObject("Coins").AddComponent<TextMesh>());
+		GameObject received = Engine.Prefab("PopupRewardedAdReseived");
+		PopupRewardedAdReseived receivedPopup = received.AddComponent<PopupRewardedAdReseived>();
+		GameObject gold = Engine.Prefab("Gold");
+		gold.transform.parent = received.transform;
+		Set(receivedPopup, "_gold", gold.AddComponent<TextMesh>());
+		Set(popup, "RewardedAdsRecived", received);
+		Engine.Frame();
+
+		Tap(cam, yes);
+		Engine.Run(2);
+		Assert.Equal(500f, store.getCoins().Stock);
+		Assert.Contains("SetAdReward 500", ads.calls);
+		Assert.Null(Object.FindObjectOfType<popupRewardedAd>());
+		Assert.Equal("500", Object.FindObjectOfType<PopupRewardedAdReseived>().GetComponentInChildren<TextMesh>().text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void EscapeOpensTheQuitPopupAndTheGameQuitsWhenTheExitAdCloses()
+	{
+		ISAds ads = StartAds();
+		Store();
+		Camera cam = Home();
+		Configuration.Instance.setShowQuit(false);
+		PrefabsList prefabs = Object.FindObjectOfType<VirtualPetGame>().getPrefablist();
+		GameObject background = new GameObject("Background");
+		Background art = background.AddComponent<Background>();
+		Set(art, "_backgroundType", (eBackground)4);
+		Set(art, "_sprite", background.AddComponent<SpriteRenderer>());
+		Set(prefabs, "Backgrounds", new[] { background });
+		Engine.Resources["PotasPrefabs"] = prefabs.gameObject;
+		Engine.Resources["BackgroundsPrefabs"] = prefabs.gameObject;
+		GameObject quit = Engine.Prefab("PopupQuit");
+		PopupQuit quitPopup = quit.AddComponent<PopupQuit>();
+		GameObject close = Engine.Prefab("btn_close");
+		close.AddComponent<BoxCollider2D>();
+		close.transform.parent = quit.transform;
+		Set(quitPopup, "btn_close", close);
+		Set(prefabs, "_PopupQuit", quit);
+		PlayerPrefs.SetInt("LabTuto", 1);
+		Lab lab = new GameObject("Lab").AddComponent<Lab>();
+		Set(lab, "_potsPosition", lab.transform);
+		Set(lab, "_Tutorial", new GameObject("Tutorial"));
+		Set(lab, "_background", lab.gameObject.AddComponent<SpriteRenderer>());
+		Engine.Frame();
+
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(2);
+		PopupQuit open = Object.FindObjectOfType<PopupQuit>();
+		Assert.NotNull(open);
+		Assert.True(Configuration.Instance.getShowQuit());
+		Tap(cam, open.transform.GetChild(0).gameObject);
+		Engine.Frame();
+		Assert.Contains("OnExit", ads.calls);
+		Assert.True(Engine.QuitRequested);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void PauseAndQuitScheduleRemindersFromTheStats()
+	{
+		ISAds ads = StartAds();
+		Store();
+		new GameObject("Game", typeof(AudioSource)).AddComponent<VirtualPetGame>();
+		PlayerPrefs.SetFloat("Hungry", 0.5f);
+		PlayerPrefs.SetFloat("Health", 0.25f);
+		PlayerPrefs.SetFloat("Fun", 1f);
+		PlayerPrefs.SetFloat("Energy", 0.2f);
+		Configuration.Instance.setPetState(ePetState.Idle);
+		Engine.Frame();
+
+		Engine.Pause(true);
+		Assert.Equal(new[] { "Hungry 12000 1 Your Pet is hungry!", "Health 22500 2 Your Pet is sick!", "Fun 51000 3 Your Pet is bored!", "Energy 10200 4 Your Pet is tired!" }, Reminders(ads));
+		Configuration.Instance.setPetState(ePetState.Sleep);
+		Application.Quit();
+		Assert.Equal(new[] { "Hungry 12000 1 Your Pet is hungry!", "Health 22500 2 Your Pet is sick!", "Fun 51000 3 Your Pet is bored!" }, Reminders(ads));
+	}
+
+	[Fact]
+	public void MoreGamesListOpensWithTheGamesButtonsAndClosesBackToTheMenu()
+	{
+		StartAds();
+		new GameObject("Store Camera").AddComponent<Camera>();
+		GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
+		manager.enabled = false;
+		GameObject hud = new GameObject("Hud");
+		GameObject list = new GameObject("MoreGames");
+		list.SetActive(false);
+		list.transform.parent = manager.transform;
+		GuiMoregamesList moreGames = list.AddComponent<GuiMoregamesList>();
+		GameObject container = new GameObject("Buttons");
+		Set(moreGames, "ButtonsContainer", container.transform);
+		Set(moreGames, "_gamesText", new GameObject("Games").AddComponent<TextMesh>());
+		Set(moreGames, "_gamesText_Ru", new GameObject("GamesRu").AddComponent<TextMesh>());
+		PrefabsList prefabs = new GameObject("Prefabs").AddComponent<PrefabsList>();
+		Set(prefabs, "MinigamesButtons", new[] { Engine.Prefab("FoodDrop"), Engine.Prefab("PetFall"), Engine.Prefab("PetSwim") });
+		Set(moreGames, "_prefabs", prefabs);
+		Set(manager, "_hud", hud);
+		Set(manager, "_miniGamesHud", list);
+
+		manager.OpenMinigamesMenu();
+		Engine.Frame();
+		Assert.False(hud.activeSelf);
+		Assert.Equal("Games", ((TextMesh)Get(moreGames, "_gamesText")).text);
+		Assert.Equal(3, container.transform.childCount);
+		Assert.Equal(new Vector3(-1.5f, 1f, 0f), container.transform.GetChild(2).localPosition);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Assert.False(list.activeSelf);
+		Assert.True(hud.activeSelf);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void LabelsShowTheTextsInEnglishSpanishPortugueseAndRussian()
+	{
+		StartAds();
+		Text label = new GameObject("Label").AddComponent<Text>();
+		TextMesh text = new GameObject("Text").AddComponent<TextMesh>();
+		TextMesh textRu = new GameObject("TextRu").AddComponent<TextMesh>();
+		Set(label, "_text", text);
+		Set(label, "_text_Ru", textRu);
+		Set(label, "Id_string", "Games");
+		Engine.Frame();
+		Assert.Equal("Games", text.text);
+
+		BxAds.GetInstance().SetApplicationLanguage("es");
+		label.changeLenguage();
+		Assert.Equal("Juegos", text.text);
+		BxAds.GetInstance().SetApplicationLanguage("pt");
+		label.changeLenguage();
+		Assert.Equal("Jogos", text.text);
+		BxAds.GetInstance().SetApplicationLanguage("ru");
+		label.changeLenguage();
+		Assert.Equal("Игры", textRu.text);
+		Assert.False(text.gameObject.activeSelf);
+		Assert.True(textRu.gameObject.activeSelf);
+		label.changeIdString("NoSuchText");
+		Assert.Equal("-", textRu.text);
+		BxAds.GetInstance().SetApplicationLanguage("fr");
+		label.changeIdString("Games");
+		Assert.Equal("-", text.text);
+		Assert.Equal("fr", BxAds.GetInstance().GetApplicationLanguage());
+	}
+
+	[Fact]
+	public void AdScoreAndShareCallsReachTheAdPluginWithTheirArguments()
+	{
+		ISAds ads = StartAds();
+		BxAds bx = BxAds.GetInstance();
+		bx.SetBannerPosition(1);
+		bx.OnWin();
+		bx.OnLose();
+		bx.GPUnlockAchievement("first");
+		bx.GPUnlockIncrementalAchievement("level", 2);
+		bx.GPGReportScore(42, "board");
+		bx.GPGShowLeaderboard("board");
+		bx.OnShare("Look!");
+		bx.OnMoreGames();
+		bx.SaveEvent("Home", "Store", "Buy", "Pack");
+		bx.SetGameNotificationActive(false);
+		bx.OnRate("market://details");
+		Assert.Equal(new[] { "SetBannerPosition 1", "OnWin 1 1", "OnDie 1 1", "UnlockAchievement first", "UnlockIncrementalAchievement level 2",
+			"SubmitScore board 42", "ShowLeaderboard board", "Share Look! Look! ", "OnMoreGames", "SaveEvent Home Store Buy Pack", "SetGameNotificationActive False" }, ads.calls);
+		Assert.False(ads.notificationsActive);
+		Assert.Contains("market://details", Application.OpenedURLs);
+	}
+
+	private static ISAds StartAds()
+	{
+		ISAds ads = new ISAds();
+		AndroidJavaClass.Register("com.norrirex.ISAds", ads);
+		new GameObject("BxAds").AddComponent<BxAds>();
+		return ads;
+	}
+
+	private static MyStore Store()
+	{
+		MyStore store = new GameObject("Store").AddComponent<MyStore>();
+		Set(store, "currencies", new[] { new Currency("coin", 0f, "Coins") });
+		return store;
+	}
+
+	/// <summary>The pet's game with its prefabs, the kitchen as the current room and the main camera.</summary>
+	private static Camera Home()
+	{
+		VirtualPetGame game = new GameObject("Game", typeof(AudioSource)).AddComponent<VirtualPetGame>();
+		game.setPrefabs(new GameObject("Prefabs").AddComponent<PrefabsList>());
+		new GameObject("Kitchen").AddComponent<Kitchen>().enabled = false;
+		Configuration.Instance.setScene(eScene.kitchen);
+		return new GameObject("Main Camera").AddComponent<Camera>();
+	}
+
+	private static string[] Reminders(ISAds ads)
+	{
+		return ads.notifications.ConvertAll(n => n.title + " " + n.time + " " + n.priority + " " + n.description).ToArray();
+	}
+
+	private static GameObject Button(object owner, string field, float x)
+	{
+		GameObject button = new GameObject(field);
+		button.AddComponent<BoxCollider2D>();
+		button.transform.position = new Vector3(x, 0f, 0f);
+		Set(owner, field, button);
+		return button;
+	}
+
+	private static void Tap(Camera cam, GameObject target)
+	{
+		Vector3 p = cam.WorldToScreenPoint(target.transform.position);
+		Engine.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(p.x, p.y) });
+		Engine.Frame();
+		Engine.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(p.x, p.y) });
+		Engine.Frame();
+	}
+
+	private static FieldInfo Field(object target, string field)
+	{
+		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (f != null)
+				return f;
+		}
+		throw new System.MissingFieldException(field);
+	}
+
+	private static void Set(object target, string field, object value)
+	{
+		Field(target, field).SetValue(target, value);
+	}
+
+	private static object Get(object target, string field)
+	{
+		return Field(target, field).GetValue(target);
+	}
+}
