@@ -512,6 +512,7 @@ namespace UnityEngine
 					continue;
 				}
 				co.m_Wait = wait;
+				co.m_WaitFrame = Time.frameCount;
 				if (wait is WaitForSeconds)
 					co.m_WaitUntil = Time.time + ((WaitForSeconds)wait).m_Seconds;
 				return;
@@ -536,7 +537,7 @@ namespace UnityEngine
 				bool ready;
 				if (wait is WaitForEndOfFrame)
 					ready = endOfFrame;
-				else if (endOfFrame)
+				else if (endOfFrame || co.m_WaitFrame == Time.frameCount)
 					ready = false;
 				else if (wait is WaitForSeconds)
 					ready = Time.time >= co.m_WaitUntil;
