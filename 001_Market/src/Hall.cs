@@ -48,8 +48,8 @@ public class Hall : MonoBehaviour {
     btn_generalStore.SetActive(true);
     btn_photo.SetActive(false);
 
-    _aud = FindObjectOfType<AudioSource>();
-    // Plays whatever clip the found AudioSource already holds, before the microphone replaces it.
+    _aud = GetComponent<AudioSource>();
+    // Plays whatever clip the hall's AudioSource already holds, before the microphone replaces it.
     _aud.PlayOneShot(_aud.clip);
 
     int seeTuto = PlayerPrefs.GetInt("HallTuto", 0);
@@ -96,7 +96,7 @@ public class Hall : MonoBehaviour {
 
   void Update() {
     leerTouch();
-    // Reads the spectrum of the Component.audio source, which may differ from _aud found in Start.
+    // Reads the spectrum of the hall's own source, the one that plays the recorded voice.
     audio.GetSpectrumData(spectrum, 0, FFTWindow.Blackman);
     float sum = 0;
     // Starts at 1 because each debug line joins bin i-1 to bin i; bin 0 is left out of the sum.
