@@ -382,8 +382,8 @@ public class VirtualPet : MonoBehaviour
         if (result > 45)
         {
             // With the lights on, the pet drains energy while the game is closed, as if it were
-            // awake.
-            if (PlayerPrefs.GetInt("lightsOn") == 1)
+            // awake. The bedroom saves "lighitOn" as 1 while its lights are off.
+            if (PlayerPrefs.GetInt("lighitOn") == 0)
             {
                 if (result > 300)
                 {
@@ -400,11 +400,8 @@ public class VirtualPet : MonoBehaviour
             {
                 if (Configuration.Instance.getScene() == eScene.bedroom)
                 {
-                    // The lights-off branch only recovers energy in the bedroom, and this inner
-                    // check again requires lightsOn == 1, which the else branch has already ruled
-                    // out. As written, no offline recovery is applied and the start time is not
-                    // reset here.
-                    if (PlayerPrefs.GetInt("lightsOn") == 1)
+                    // The lights-off branch only recovers energy in the bedroom.
+                    if (PlayerPrefs.GetInt("lighitOn") == 1)
                     {
                         _StartTimeEnergy = currDate;
                         PlayerPrefs.SetString("DateTimeEnergy", _StartTimeEnergy.ToString());
