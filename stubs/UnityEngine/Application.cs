@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Application and Screen: written for this build, not Unity's code.
-// LoadLevel records the level and clears the scene; Quit runs OnApplicationQuit and ends the frame loop.
+// LoadLevel clears the scene and records the level at the end of the frame, as Unity loads it after the
+// frame; Quit runs OnApplicationQuit and ends the frame loop.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,19 +50,27 @@ namespace UnityEngine
 			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "VirtualPet"); }
 		}
 
+		internal static Action s_PendingLoad;
+
 		public static void LoadLevel(string name)
 		{
-			Engine.UnloadScene();
-			s_LoadedLevelName = name;
-			Time.LevelLoaded();
+			s_PendingLoad = delegate
+			{
+				Engine.UnloadScene();
+				s_LoadedLevelName = name;
+				Time.LevelLoaded();
+			};
 		}
 
 		public static void LoadLevel(int index)
 		{
-			Engine.UnloadScene();
-			s_LoadedLevel = index;
-			s_LoadedLevelName = index.ToString();
-			Time.LevelLoaded();
+			s_PendingLoad = delegate
+			{
+				Engine.UnloadScene();
+				s_LoadedLevel = index;
+				s_LoadedLevelName = index.ToString();
+				Time.LevelLoaded();
+			};
 		}
 
 		public static void Quit()

@@ -40,7 +40,11 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in s_Objects.ToArray())
+			{
 				go.m_Destroyed = true;
+				foreach (Component c in go.m_Components)
+					c.m_Destroyed = true;
+			}
 			s_Objects.Clear();
 			s_Invokes.Clear();
 			s_Coroutines.Clear();
@@ -55,6 +59,7 @@ namespace UnityEngine
 			PlayerPrefs.Unload();
 			Application.s_LoadedLevelName = "";
 			Application.s_LoadedLevel = 0;
+			Application.s_PendingLoad = null;
 			s_MouseTarget = null;
 		}
 
@@ -153,6 +158,10 @@ namespace UnityEngine
 					s_Destroys.Remove(d);
 					DestroyNow(d.Key);
 				}
+			Action load = Application.s_PendingLoad;
+			Application.s_PendingLoad = null;
+			if (load != null)
+				load();
 		}
 
 		static bool Alive(MonoBehaviour mb)
