@@ -59,6 +59,7 @@ namespace UnityEngine
 			PlayerPrefs.Unload();
 			Application.s_LoadedLevelName = "";
 			Application.s_LoadedLevel = 0;
+			Application.s_PendingLoad = null;
 			s_MouseTarget = null;
 		}
 
@@ -157,6 +158,10 @@ namespace UnityEngine
 					s_Destroys.Remove(d);
 					DestroyNow(d.Key);
 				}
+			Action load = Application.s_PendingLoad;
+			Application.s_PendingLoad = null;
+			if (load != null)
+				load();
 		}
 
 		static bool Alive(MonoBehaviour mb)
