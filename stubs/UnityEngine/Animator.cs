@@ -124,6 +124,10 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys;
 
+		public AnimationCurve()
+		{
+		}
+
 		public AnimationCurve(params Keyframe[] keys)
 		{
 			this.keys = keys;
