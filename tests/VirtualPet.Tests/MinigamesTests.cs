@@ -124,6 +124,78 @@ public class MinigamesTests : EngineTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void SimonpetShowsTheSequenceJudgesTheTapsGrowsItEndsOnAWrongTapAndPaysThePet()
+	{
+		SPGameManager manager = new GameObject("SPGameManager").AddComponent<SPGameManager>();
+		manager.gameObject.AddComponent<AudioSource>();
+		BRADADEX.MemoPet.SPMinigameMenu menu = new GameObject("HUD").AddComponent<BRADADEX.MemoPet.SPMinigameMenu>();
+		SimonIngameHud ingame = new GameObject("InGameHud").AddComponent<SimonIngameHud>();
+		GameObject board = Engine.Prefab("SimonBoard");
+		board.AddComponent<AudioSource>();
+		SimonManager simon = board.AddComponent<SimonManager>();
+		string[] colors = { "Red", "Green", "Yellow", "Blue" };
+		PetSimon[] pets = new PetSimon[4];
+		GameObject[] lights = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject pet = Engine.Prefab(colors[i]);
+			pet.transform.SetParent(board.transform, false);
+			pet.transform.localPosition = new Vector3(i % 2 == 0 ? -2f : 2f, i < 2 ? -2f : -4f, 0f);
+			pet.AddComponent<AudioSource>();
+			pet.AddComponent<BoxCollider2D>();
+			pets[i] = pet.AddComponent<PetSimon>();
+			Set(pets[i], "simon", simon);
+			lights[i] = Engine.Prefab(colors[i] + "On");
+			lights[i].transform.SetParent(board.transform, false);
+			lights[i].SetActive(false);
+		}
+		Fill(simon, "Pets", pets, "PetsOn", lights);
+		Fill(manager, "_hud", menu.gameObject, "_ingameHud", ingame.gameObject, "SimonBoard", board, "scoreToExp", 1, "scoreToFun", 100f, "scoreToFat", 100f);
+		Fill(menu, "_manager", manager, "Length", 100);
+		Fill(ingame, "_manager", manager);
+
+		Engine.Frame();
+		Tap(menu, "btn_play");
+		Engine.Frame();
+		simon = UnityEngine.Object.FindObjectOfType<SimonManager>();
+		System.Collections.Generic.List<int> sequence = Field<System.Collections.Generic.List<int>>(simon, "secuence");
+		Assert.Equal(4, sequence.Count);
+		System.Collections.Generic.List<int> shown = new System.Collections.Generic.List<int>();
+		lights = Field<GameObject[]>(simon, "PetsOn");
+		int last = -1;
+		Assert.True(Engine.RunUntil(() =>
+		{
+			int lit = Array.FindIndex(lights, l => l.activeSelf);
+			if (lit >= 0 && last < 0)
+				shown.Add(lit);
+			last = lit;
+			return simon.IsWaiting();
+		}, 300));
+		Assert.Equal(sequence, shown);
+
+		pets = Field<PetSimon[]>(simon, "Pets");
+		foreach (int color in sequence.ToArray())
+			Press(pets[color].gameObject);
+		Assert.Equal(4, manager.getScore());
+		Assert.True(Engine.RunUntil(() => simon.IsWaiting(), 300));
+		Assert.Equal(5, sequence.Count);
+
+		Press(pets[(sequence[0] + 1) % 4].gameObject);
+		Assert.True(manager.getGameOver());
+		Assert.True(Engine.RunUntil(() => manager.getPaused(), 120));
+		Assert.True(Engine.RunUntil(() => Field<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
+		Assert.Equal(4, PlayerPrefs.GetInt("SimonPetBest"));
+		Assert.True(simon == null);
+
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Assert.Equal("SceneIngame", Application.loadedLevelName);
+		Assert.Equal(1f, MyStore.Instance.FindCurrency("coin").Stock);
+		Assert.Equal(0.04f, Configuration.Instance.getFun(), 4);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// ---- placeholders for the scene's objects ----
 
 	static T Pet<T>() where T : Component
@@ -164,6 +236,14 @@ public class MinigamesTests : EngineTest
 		}
 		Vector3 screen = Camera.main.WorldToScreenPoint(button.transform.position);
 		Engine.SetTouches(new Touch { position = new Vector2(screen.x, screen.y), phase = TouchPhase.Ended });
+		Engine.Frame();
+	}
+
+	/// <summary>Puts a finger down on an object with a collider, as the Simon pets read it.</summary>
+	static void Press(GameObject target)
+	{
+		Vector3 screen = Camera.main.WorldToScreenPoint(target.transform.position);
+		Engine.SetTouches(new Touch { position = new Vector2(screen.x, screen.y), phase = TouchPhase.Began });
 		Engine.Frame();
 	}
 
