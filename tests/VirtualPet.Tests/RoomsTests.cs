@@ -29,6 +29,8 @@ public class RoomsTests : EngineTest
 		}
 		Assert.Single(Object.FindObjectsOfType<Room>());
 		Assert.Equal(0f, rooms.getActualRoom().transform.position.x);
+		Assert.Single(Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "PopupLoginFacebook(Clone)"));
+		Assert.Empty(Engine.Errors);
 
 		Swipe(200f, 400f);
 		Engine.Run(30);
@@ -132,6 +134,7 @@ public class RoomsTests : EngineTest
 		LoadGame load = root.AddComponent<LoadGame>();
 		Set(load, "_prefabs", prefabs);
 		Set(load, "_game", game);
+		Set(prefabs, "_PopupFacebookLogin", Engine.Prefab("PopupLoginFacebook"));
 		Set(prefabs, "Pet", Pet());
 		Set(prefabs, "GUI", Hud());
 		Set(prefabs, "MinigamesGUI", Minigames(prefabs));
