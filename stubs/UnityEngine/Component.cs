@@ -262,6 +262,7 @@ namespace UnityEngine
 		internal readonly System.Collections.Generic.Stack<IEnumerator> m_Stack = new System.Collections.Generic.Stack<IEnumerator>();
 		internal object m_Wait;
 		internal float m_WaitUntil;
+		internal int m_Frame;
 		internal bool m_Done;
 	}
 

@@ -40,7 +40,11 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in s_Objects.ToArray())
+			{
 				go.m_Destroyed = true;
+				foreach (Component c in go.m_Components)
+					c.m_Destroyed = true;
+			}
 			s_Objects.Clear();
 			s_Invokes.Clear();
 			s_Coroutines.Clear();
@@ -508,6 +512,7 @@ namespace UnityEngine
 					continue;
 				}
 				co.m_Wait = wait;
+				co.m_Frame = Time.frameCount;
 				if (wait is WaitForSeconds)
 					co.m_WaitUntil = Time.time + ((WaitForSeconds)wait).m_Seconds;
 				return;
@@ -539,7 +544,7 @@ namespace UnityEngine
 				else if (wait is Coroutine)
 					ready = ((Coroutine)wait).m_Done;
 				else
-					ready = true;
+					ready = co.m_Frame < Time.frameCount;
 				if (ready)
 					Advance(co);
 			}

@@ -1,0 +1,75 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class StartTests : EngineTest
+{
+	[Fact]
+	public void StartTheGame()
+	{
+		NewProcess();
+		Engine.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstEntry"));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<VirtualPet>());
+
+		// The opening ad closes on the next frame, and the set-up follows.
+		Engine.Frame();
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<VirtualPet>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuiHud>());
+		Assert.Equal(eScene.hall, UnityEngine.Object.FindObjectOfType<Room>().getRoomType());
+
+		// Back home from a minigame: the scene is set up at once.
+		Application.LoadLevel("SceneIngame");
+		HomeScene.Load();
+		Engine.Frame();
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<VirtualPet>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuiHud>());
+		Assert.Empty(Engine.Errors);
+
+		MyStore.Instance.getCoins().Stock = 42f;
+		Application.Quit();
+		Restart();
+		Assert.Equal(0, PlayerPrefs.GetInt("FirstEntry", -1));
+		Assert.Equal("42", PlayerPrefs.GetString("crry.coin.Stock"));
+	}
+
+	[Fact]
+	public void PetLife()
+	{
+		PlayerPrefs.SetFloat("Hungry", 0.4f);
+		PlayerPrefs.SetFloat("Fun", 0.5f);
+		PlayerPrefs.SetString("DateTimeHungry", DateTime.Now.AddHours(-1).ToString());
+		ISAds ads = Launch();
+		// An hour is 15 periods of 240 s: hunger falls by 0.15, fun, saved just now, stays.
+		Assert.Equal(0.25f, Configuration.Instance.getHungry(), 2);
+		Assert.Equal(0.5f, Configuration.Instance.getFun(), 2);
+		Assert.Equal(ePetState.Hungry, Configuration.Instance.getPetState());
+
+		Configuration.Instance.addHungry(0.75f);
+		Configuration.Instance.addFun(0.3f);
+		Engine.Frame();
+		Assert.Equal(ePetState.Idle, Configuration.Instance.getPetState());
+		Assert.Equal(2, PlayerPrefs.GetInt("level"));
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopupLevelUp>());
+		Assert.Contains("UnlockIncrementalAchievement INCREMENTAL_ACHIEVEMENT_ID_UP_TO_LVL 1", ads.calls);
+	}
+
+	/// <summary>A new process (a fresh Configuration, the ad SDK) loads the home scene.</summary>
+	private static ISAds NewProcess()
+	{
+		typeof(Configuration).GetField("g_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		ISAds ads = new ISAds();
+		AndroidJavaClass.Register("com.norrirex.ISAds", ads);
+		HomeScene.Load();
+		return ads;
+	}
+
+	private static ISAds Launch()
+	{
+		ISAds ads = NewProcess();
+		Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<VirtualPet>() != null);
+		Engine.Frame();
+		return ads;
+	}
+}
