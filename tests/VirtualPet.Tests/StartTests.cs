@@ -21,6 +21,7 @@ public class StartTests : EngineTest
 
 		// Back home from a minigame: the scene is set up at once.
 		Application.LoadLevel("SceneIngame");
+		Engine.Frame();
 		HomeScene.Load();
 		Engine.Frame();
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<VirtualPet>());
