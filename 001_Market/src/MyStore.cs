@@ -474,6 +474,11 @@ public class MyStore : Market.Store
             AddProduct(item);
         }
 
+        foreach (Product item in m_background)
+        {
+            AddProduct(item);
+        }
+
         foreach (Product item in m_productIap)
         {
             AddProduct(item);

@@ -40,7 +40,11 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in s_Objects.ToArray())
+			{
 				go.m_Destroyed = true;
+				foreach (Component c in go.m_Components)
+					c.m_Destroyed = true;
+			}
 			s_Objects.Clear();
 			s_Invokes.Clear();
 			s_Coroutines.Clear();
