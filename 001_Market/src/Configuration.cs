@@ -191,6 +191,11 @@ public class Configuration{
 		_Energy = pEnergy;
 		PlayerPrefs.SetFloat("Energy",_Energy);
 	}
+
+	public void setFat(float pFat){
+		_Fat = pFat;
+		PlayerPrefs.SetFloat("Fat",_Fat);
+	}
 	
 	/// <summary>
 	/// Overfeeding past 1 becomes Fat: Hungry 0.9 plus 0.4 gives Fat 0.3, capped to 0.2, and Hungry

@@ -302,6 +302,7 @@ public class VirtualPet : MonoBehaviour
         Configuration.Instance.setHealth(_Health);
         Configuration.Instance.setEnergy(_Energy);
         Configuration.Instance.setClean(_Clean);
+        Configuration.Instance.setFat(_Fat);
     }
 
     void Update()

@@ -38,11 +38,14 @@ public class StartTests : EngineTest
 	[Fact]
 	public void PetLife()
 	{
-		PlayerPrefs.SetFloat("Hungry", 0.4f);
+		PlayerPrefs.SetFloat("Hungry", 0.3f);
 		PlayerPrefs.SetFloat("Fun", 0.5f);
+		PlayerPrefs.SetFloat("Fat", 0.1f);
 		PlayerPrefs.SetString("DateTimeHungry", DateTime.Now.AddHours(-1).ToString());
 		ISAds ads = Launch();
-		// An hour is 15 periods of 240 s: hunger falls by 0.15, fun, saved just now, stays.
+		// An hour is 15 periods of 240 s: hunger falls by 0.15, the saved fat going first; fun,
+		// saved just now, stays.
+		Assert.Equal(0f, Configuration.Instance.getFat(), 2);
 		Assert.Equal(0.25f, Configuration.Instance.getHungry(), 2);
 		Assert.Equal(0.5f, Configuration.Instance.getFun(), 2);
 		Assert.Equal(ePetState.Hungry, Configuration.Instance.getPetState());
