@@ -6,22 +6,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		private static System.Random rng = new System.Random();
-		private static int currentSeed;
-
-		public static int seed
-		{
-			get => currentSeed;
-			set
-			{
-				currentSeed = value;
-				rng = new System.Random(value);
-			}
-		}
-
-		public static void InitState(int newSeed)
-		{
-			seed = newSeed;
-		}
 
 		// Uniform in [0, 1], both ends included.
 		public static float value => rng.Next(0, 16777217) / 16777216f;
@@ -44,16 +28,6 @@ namespace UnityEngine
 				return min;
 			}
 			return (int)(min - rng.NextInt64((long)min - max));
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				double angle = rng.NextDouble() * 2.0 * Math.PI;
-				double radius = Math.Sqrt(value);
-				return new Vector2((float)(radius * Math.Cos(angle)), (float)(radius * Math.Sin(angle)));
-			}
 		}
 	}
 }
