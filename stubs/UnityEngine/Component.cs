@@ -41,19 +41,9 @@ namespace UnityEngine
 			get { return GetComponent<Collider2D>(); }
 		}
 
-		public Renderer renderer
-		{
-			get { return GetComponent<Renderer>(); }
-		}
-
 		public AudioSource audio
 		{
 			get { return GetComponent<AudioSource>(); }
-		}
-
-		public Camera camera
-		{
-			get { return GetComponent<Camera>(); }
 		}
 
 		public bool CompareTag(string tag)
@@ -61,34 +51,9 @@ namespace UnityEngine
 			return m_GameObject.tag == tag;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return m_GameObject.GetComponent(type);
-		}
-
 		public T GetComponent<T>()
 		{
 			return m_GameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type)
-		{
-			return m_GameObject.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return m_GameObject.GetComponents<T>();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return m_GameObject.GetComponents(type);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return m_GameObject.GetComponentInChildren(type);
 		}
 
 		public T GetComponentInChildren<T>()
@@ -96,19 +61,9 @@ namespace UnityEngine
 			return m_GameObject.GetComponentInChildren<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return m_GameObject.GetComponentInChildren<T>(includeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return m_GameObject.GetComponentsInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 
 		public T GetComponentInParent<T>()
@@ -121,29 +76,9 @@ namespace UnityEngine
 			m_GameObject.SendMessage(methodName);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			m_GameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			m_GameObject.SendMessage(methodName, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			m_GameObject.SendMessage(methodName, value, options);
-		}
-
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			m_GameObject.SendMessageUpwards(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_GameObject.BroadcastMessage(methodName, value, options);
 		}
 	}
 
@@ -176,21 +111,9 @@ namespace UnityEngine
 		internal bool m_Awoken;
 		internal bool m_Started;
 
-		public bool useGUILayout = true;
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.AddInvoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this, null);
 		}
 
 		public void CancelInvoke(string methodName)
@@ -198,55 +121,9 @@ namespace UnityEngine
 			Engine.CancelInvoke(this, methodName);
 		}
 
-		public bool IsInvoking()
-		{
-			return Engine.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Engine.StartCoroutine(this, routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = Engine.Call(this, methodName, value) as IEnumerator;
-			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, routine, null);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Engine.StopCoroutines(this, routine, null);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			Engine.StopCoroutines(this, null, methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, null, null);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 
@@ -261,26 +138,7 @@ namespace UnityEngine
 		internal string m_MethodName;
 		internal readonly System.Collections.Generic.Stack<IEnumerator> m_Stack = new System.Collections.Generic.Stack<IEnumerator>();
 		internal object m_Wait;
-		internal float m_WaitUntil;
 		internal int m_WaitFrame;
 		internal bool m_Done;
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float m_Seconds;
-
-		public WaitForSeconds(float seconds)
-		{
-			m_Seconds = seconds;
-		}
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
 	}
 }

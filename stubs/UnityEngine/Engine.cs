@@ -518,8 +518,6 @@ namespace UnityEngine
 				}
 				co.m_Wait = wait;
 				co.m_WaitFrame = Time.frameCount;
-				if (wait is WaitForSeconds)
-					co.m_WaitUntil = Time.time + ((WaitForSeconds)wait).m_Seconds;
 				return;
 			}
 			co.m_Done = true;
@@ -540,12 +538,8 @@ namespace UnityEngine
 				}
 				object wait = co.m_Wait;
 				bool ready;
-				if (wait is WaitForEndOfFrame)
-					ready = endOfFrame;
-				else if (endOfFrame || co.m_WaitFrame == Time.frameCount)
+				if (endOfFrame || co.m_WaitFrame == Time.frameCount)
 					ready = false;
-				else if (wait is WaitForSeconds)
-					ready = Time.time >= co.m_WaitUntil;
 				else if (wait is Coroutine)
 					ready = ((Coroutine)wait).m_Done;
 				else
