@@ -60,12 +60,6 @@ namespace UnityEngine
 			get { return m_ActiveSelf; }
 		}
 
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public bool activeInHierarchy
 		{
 			get
@@ -96,11 +90,6 @@ namespace UnityEngine
 				else if (!now && before[i])
 					Engine.Deactivate(tree[i]);
 			}
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public Component AddComponent(Type type)
@@ -135,26 +124,11 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && c.GetType().Name == type)
-					return c;
-			return null;
-		}
-
 		internal void Collect(Type type, List<Component> into)
 		{
 			foreach (Component c in m_Components)
 				if (!c.m_Destroyed && type.IsInstanceOfType(c))
 					into.Add(c);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			Collect(type, list);
-			return list.ToArray();
 		}
 
 		public T[] GetComponents<T>()
@@ -165,11 +139,6 @@ namespace UnityEngine
 			for (int i = 0; i < list.Count; i++)
 				result[i] = (T)(object)list[i];
 			return result;
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
 		}
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -187,11 +156,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>()
 		{
 			return (T)(object)GetComponentInChildren(typeof(T), false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -232,16 +196,6 @@ namespace UnityEngine
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Engine.Message(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -255,16 +209,6 @@ namespace UnityEngine
 				received |= Engine.Message(t.gameObject, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			foreach (GameObject go in Engine.Tree(this))
-				if (go.activeInHierarchy)
-					received |= Engine.Message(go, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
@@ -285,11 +229,6 @@ namespace UnityEngine
 				if (go.name == name && go.activeInHierarchy)
 					return go;
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)

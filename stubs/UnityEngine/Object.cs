@@ -18,13 +18,6 @@ namespace UnityEngine
 			set { m_Name = value; }
 		}
 
-		public HideFlags hideFlags;
-
-		public int GetInstanceID()
-		{
-			return m_Id;
-		}
-
 		public override bool Equals(object other)
 		{
 			Object o = other as Object;
@@ -77,12 +70,6 @@ namespace UnityEngine
 				Engine.QueueDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!IsNull(obj))
-				Engine.DestroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
@@ -102,11 +89,6 @@ namespace UnityEngine
 			return Engine.Clone(original, null, true, position, rotation);
 		}
 
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Engine.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Instantiate((Object)original);
@@ -124,11 +106,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return Engine.FindAll(type).ToArray();
-		}
-
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			return (T)FindObjectOfType(typeof(T));
@@ -142,18 +119,5 @@ namespace UnityEngine
 				result[i] = (T)all[i];
 			return result;
 		}
-	}
-
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }
