@@ -8,8 +8,6 @@ namespace UnityEngine
 {
 	public static class Physics2D
 	{
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
-
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			return Raycast(origin, direction, float.PositiveInfinity, -1);
@@ -24,11 +22,6 @@ namespace UnityEngine
 		{
 			RaycastHit2D[] hits = RaycastAll(origin, direction, distance, layerMask);
 			return hits.Length > 0 ? hits[0] : new RaycastHit2D();
-		}
-
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
-		{
-			return RaycastAll(origin, direction, float.PositiveInfinity, -1);
 		}
 
 		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance)
@@ -47,35 +40,21 @@ namespace UnityEngine
 					continue;
 				float t;
 				if (c.Cast(origin, dir, distance, out t))
-					hits.Add(new RaycastHit2D { collider = c, point = origin + dir * t, distance = t, fraction = float.IsInfinity(distance) ? 0f : t / distance });
+					hits.Add(new RaycastHit2D { collider = c, distance = t });
 			}
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
-		}
-
-		public static Collider2D OverlapPoint(Vector2 point)
-		{
-			RaycastHit2D hit = Raycast(point, Vector2.zero);
-			return hit.collider;
 		}
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; set; }
-		public Vector2 point { get; set; }
-		public Vector2 normal { get; set; }
 		public float distance { get; set; }
-		public float fraction { get; set; }
 
 		public Transform transform
 		{
 			get { return collider != null ? collider.transform : null; }
-		}
-
-		public Rigidbody2D rigidbody
-		{
-			get { return collider != null ? collider.GetComponent<Rigidbody2D>() : null; }
 		}
 
 		public static implicit operator bool(RaycastHit2D hit)
@@ -89,17 +68,6 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Vector2 offset;
 
-		public Vector2 center
-		{
-			get { return offset; }
-			set { offset = value; }
-		}
-
-		public Rigidbody2D attachedRigidbody
-		{
-			get { return GetComponentInParent<Rigidbody2D>(); }
-		}
-
 		internal Vector2 WorldCenter
 		{
 			get
@@ -108,12 +76,6 @@ namespace UnityEngine
 				Vector3 p = transform.position;
 				return new Vector2(p.x + offset.x * s.x, p.y + offset.y * s.y);
 			}
-		}
-
-		public bool OverlapPoint(Vector2 point)
-		{
-			float t;
-			return Cast(point, Vector2.zero, 0f, out t);
 		}
 
 		/// <summary>Distance along the ray where it first meets the collider; 0 when it starts inside.</summary>
@@ -176,18 +138,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class PolygonCollider2D : BoxCollider2D
-	{
-	}
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public float angularVelocity;
 		public float gravityScale = 1f;
 		public float mass = 1f;
-		public float drag;
-		public bool isKinematic;
 		public bool fixedAngle;
 
 		public void AddForce(Vector2 force)
@@ -203,16 +159,6 @@ namespace UnityEngine
 		public void AddTorque(float torque)
 		{
 			angularVelocity += torque / mass * Time.fixedDeltaTime;
-		}
-
-		public void Sleep()
-		{
-			velocity = Vector2.zero;
-			angularVelocity = 0f;
-		}
-
-		public void WakeUp()
-		{
 		}
 	}
 
@@ -236,30 +182,17 @@ namespace UnityEngine
 			get { return collider.gameObject; }
 		}
 
-		public Transform transform
-		{
-			get { return collider.transform; }
-		}
-
-		public Rigidbody2D rigidbody
-		{
-			get { return collider.GetComponent<Rigidbody2D>(); }
-		}
-
-		public Vector2 relativeVelocity { get; set; }
-
 		/// <summary>One contact, at the point where the other collider's centre is.</summary>
 		public ContactPoint2D[] contacts
 		{
-			get { return new[] { new ContactPoint2D { point = collider.WorldCenter, collider = collider } }; }
+			get { return new[] { new ContactPoint2D { point = collider.WorldCenter } }; }
 		}
 	}
 
 	public struct ContactPoint2D
 	{
 		public Vector2 point { get; set; }
-		public Vector2 normal { get; set; }
-		public Collider2D collider { get; set; }
+		public Vector2 normal { get; }
 	}
 
 	public static class LayerMask
@@ -274,25 +207,18 @@ namespace UnityEngine
 
 	public class Joint2D : Behaviour
 	{
-		public Rigidbody2D connectedBody;
 	}
 
 	public class AnchoredJoint2D : Joint2D
 	{
-		public Vector2 anchor;
 		public Vector2 connectedAnchor;
 	}
 
 	public class SpringJoint2D : AnchoredJoint2D
 	{
-		public float distance = 1f;
-		public float frequency;
-		public float dampingRatio;
 	}
 
 	public class DistanceJoint2D : AnchoredJoint2D
 	{
-		public float distance = 1f;
-		public bool maxDistanceOnly;
 	}
 }
