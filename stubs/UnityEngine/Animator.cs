@@ -1,23 +1,15 @@
 // Stand-in for the Unity engine's Animator and AnimationCurve: written for this build, not Unity's
-// code. The animator plays nothing: it remembers the state last played and its parameters.
-using System.Collections.Generic;
+// code. The animator plays nothing: it remembers the state last played.
 
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
 		[System.NonSerialized] string m_State = "";
-		[System.NonSerialized] readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-		public float speed = 1f;
 
 		public void Play(string stateName)
 		{
 			Play(stateName, -1, 0f);
-		}
-
-		public void Play(string stateName, int layer)
-		{
-			Play(stateName, layer, 0f);
 		}
 
 		public void Play(string stateName, int layer, float normalizedTime)
@@ -32,45 +24,6 @@ namespace UnityEngine
 
 		public void SetTrigger(string name)
 		{
-			m_Parameters[name] = true;
-		}
-
-		public void ResetTrigger(string name)
-		{
-			m_Parameters[name] = false;
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			m_Parameters[name] = value;
-		}
-
-		public bool GetBool(string name)
-		{
-			object value;
-			return m_Parameters.TryGetValue(name, out value) && value is bool && (bool)value;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			m_Parameters[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			object value;
-			return m_Parameters.TryGetValue(name, out value) && value is float ? (float)value : 0f;
-		}
-
-		public void SetInteger(string name, int value)
-		{
-			m_Parameters[name] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			object value;
-			return m_Parameters.TryGetValue(name, out value) && value is int ? (int)value : 0;
 		}
 	}
 
@@ -87,16 +40,6 @@ namespace UnityEngine
 		{
 			return m_Name == name;
 		}
-
-		public float normalizedTime
-		{
-			get { return 0f; }
-		}
-
-		public float length
-		{
-			get { return 0f; }
-		}
 	}
 
 	public struct Keyframe
@@ -105,18 +48,6 @@ namespace UnityEngine
 		public float value;
 		public float inTangent;
 		public float outTangent;
-
-		public Keyframe(float time, float value) : this(time, value, 0f, 0f)
-		{
-		}
-
-		public Keyframe(float time, float value, float inTangent, float outTangent)
-		{
-			this.time = time;
-			this.value = value;
-			this.inTangent = inTangent;
-			this.outTangent = outTangent;
-		}
 	}
 
 	[System.Serializable]
@@ -126,11 +57,6 @@ namespace UnityEngine
 
 		public AnimationCurve()
 		{
-		}
-
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = keys;
 		}
 
 		public int length

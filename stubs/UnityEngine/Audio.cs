@@ -7,10 +7,7 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		float[] m_Data;
-
 		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
 
 		public float length
@@ -20,31 +17,14 @@ namespace UnityEngine
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, m_Data = new float[lengthSamples * channels] };
-		}
-
-		public bool GetData(float[] data, int offsetSamples)
-		{
-			Array.Copy(m_Data, offsetSamples * channels, data, 0, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
-			return true;
-		}
-
-		public bool SetData(float[] data, int offsetSamples)
-		{
-			Array.Copy(data, 0, m_Data, offsetSamples * channels, Math.Min(data.Length, m_Data.Length - offsetSamples * channels));
-			return true;
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public float pitch = 1f;
-		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
-		public float time;
 		[NonSerialized] bool m_Playing;
 
 		/// <summary>The clips played, in order, as the speaker would have heard them.</summary>
@@ -61,17 +41,7 @@ namespace UnityEngine
 			played.Add(clip);
 		}
 
-		public void Play(ulong delay)
-		{
-			Play();
-		}
-
 		public void PlayOneShot(AudioClip clip)
-		{
-			played.Add(clip);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			played.Add(clip);
 		}
@@ -86,37 +56,16 @@ namespace UnityEngine
 		{
 			m_Playing = false;
 		}
-
-		public void Pause()
-		{
-			m_Playing = false;
-		}
 	}
 
 	public enum FFTWindow
 	{
-		Rectangular,
-		Triangle,
-		Hamming,
-		Hanning,
-		Blackman,
-		BlackmanHarris
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
+		Blackman
 	}
 
 	public static class Microphone
 	{
 		static AudioClip s_Recording;
-
-		public static string[] devices
-		{
-			get { return new[] { "Microphone" }; }
-		}
 
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
@@ -132,11 +81,6 @@ namespace UnityEngine
 		public static bool IsRecording(string deviceName)
 		{
 			return s_Recording != null;
-		}
-
-		public static int GetPosition(string deviceName)
-		{
-			return 0;
 		}
 	}
 }
