@@ -10,7 +10,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static string s_LoadedLevelName = "";
-		internal static int s_LoadedLevel;
 
 		/// <summary>The URLs the game asked to open, in order.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
@@ -18,31 +17,6 @@ namespace UnityEngine
 		public static string loadedLevelName
 		{
 			get { return s_LoadedLevelName; }
-		}
-
-		public static int loadedLevel
-		{
-			get { return s_LoadedLevel; }
-		}
-
-		public static RuntimePlatform platform
-		{
-			get { return RuntimePlatform.Android; }
-		}
-
-		public static bool isMobilePlatform
-		{
-			get { return true; }
-		}
-
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
-		public static SystemLanguage systemLanguage
-		{
-			get { return SystemLanguage.English; }
 		}
 
 		public static string persistentDataPath
@@ -58,17 +32,6 @@ namespace UnityEngine
 			{
 				Engine.UnloadScene();
 				s_LoadedLevelName = name;
-				Time.LevelLoaded();
-			};
-		}
-
-		public static void LoadLevel(int index)
-		{
-			s_PendingLoad = delegate
-			{
-				Engine.UnloadScene();
-				s_LoadedLevel = index;
-				s_LoadedLevelName = index.ToString();
 				Time.LevelLoaded();
 			};
 		}
@@ -97,36 +60,5 @@ namespace UnityEngine
 		{
 			get { return s_Height; }
 		}
-
-		public static float dpi
-		{
-			get { return 160f; }
-		}
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			s_Width = width;
-			s_Height = height;
-		}
-	}
-
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
-	}
-
-	public enum SystemLanguage
-	{
-		English = 10,
-		Portuguese = 28,
-		Russian = 30,
-		Spanish = 34,
-		Unknown = 42
 	}
 }

@@ -42,32 +42,11 @@ namespace UnityEngine
 			Object found;
 			return Engine.Resources.TryGetValue(path, out found) ? found : null;
 		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path) as T;
-		}
-
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			Object found = Load(path);
-			return found != null && systemTypeInstance.IsInstanceOfType(found) ? found : null;
-		}
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
-		LeftArrow = 276,
-		RightArrow = 275,
-		UpArrow = 273,
-		DownArrow = 274,
-		Menu = 319,
-		Mouse0 = 323
+		Escape = 27
 	}
 }
 

@@ -6,14 +6,9 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public float depth;
-		public int cullingMask = -1;
-		public Color backgroundColor;
 		public RenderTexture targetTexture;
 
 		public static Camera main
@@ -45,16 +40,6 @@ namespace UnityEngine
 		public float aspect
 		{
 			get { return (float)Screen.width / Screen.height; }
-		}
-
-		public int pixelWidth
-		{
-			get { return Screen.width; }
-		}
-
-		public int pixelHeight
-		{
-			get { return Screen.height; }
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)

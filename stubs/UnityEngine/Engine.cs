@@ -58,7 +58,6 @@ namespace UnityEngine
 			Input.Reset();
 			PlayerPrefs.Unload();
 			Application.s_LoadedLevelName = "";
-			Application.s_LoadedLevel = 0;
 			Application.s_PendingLoad = null;
 			s_MouseTarget = null;
 		}
