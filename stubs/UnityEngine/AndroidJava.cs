@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's bridge to Android Java classes: written for this build, not
-// Unity's code. CallStatic and Call go to the stand-in registered under the Java class name: its
-// public method of the same name and number of arguments. With none registered they return the
+// Unity's code. CallStatic goes to the stand-in registered under the Java class name: its
+// public method of the same name and number of arguments. With none registered it returns the
 // type's default.
 using System;
 using System.Collections.Generic;
@@ -34,16 +34,6 @@ namespace UnityEngine
 			return value == null ? default(T) : (T)Convert.ChangeType(value, typeof(T));
 		}
 
-		public void Call(string methodName, params object[] args)
-		{
-			Send(methodName, args);
-		}
-
-		public T Call<T>(string methodName, params object[] args)
-		{
-			return As<T>(Send(methodName, args));
-		}
-
 		public void CallStatic(string methodName, params object[] args)
 		{
 			Send(methodName, args);
@@ -52,11 +42,6 @@ namespace UnityEngine
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
 			return As<T>(Send(methodName, args));
-		}
-
-		public T GetStatic<T>(string fieldName)
-		{
-			return As<T>(Send("get_" + fieldName, new object[0]));
 		}
 
 		public void Dispose()

@@ -440,11 +440,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(p => p.Owner == (object)mb && (method == null || p.Method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Exists(p => p.Owner == (object)mb && (method == null || p.Method == method));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (Pending p in s_Invokes.ToArray())

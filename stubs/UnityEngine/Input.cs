@@ -20,16 +20,6 @@ namespace UnityEngine
 			get { return (Touch[])s_Touches.Clone(); }
 		}
 
-		public static int touchCount
-		{
-			get { return s_Touches.Length; }
-		}
-
-		public static Touch GetTouch(int index)
-		{
-			return s_Touches[index];
-		}
-
 		public static Vector3 mousePosition
 		{
 			get { return s_MousePosition; }
@@ -60,25 +50,10 @@ namespace UnityEngine
 			return s_KeysDown.Contains(key);
 		}
 
-		public static bool GetKey(KeyCode key)
-		{
-			return s_KeysDown.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return false;
-		}
-
 		public static float GetAxis(string axisName)
 		{
 			float value;
 			return s_Axes.TryGetValue(axisName, out value) ? value : 0f;
-		}
-
-		public static float GetAxisRaw(string axisName)
-		{
-			return GetAxis(axisName);
 		}
 
 		internal static void SetMouse(Vector3 position, bool held)
@@ -110,11 +85,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
