@@ -1,12 +1,10 @@
 // Stand-in for the ad plugin's cross-promotion manager (BxLib.BxAds.CrossPromotion): written for
-// this build, not its maker's code. It keeps the ads line that BxAds hands it; nothing is shown.
+// this build, not its maker's code. It takes the ads line that BxAds hands it; nothing is shown.
 namespace BxLib.BxAds.CrossPromotion
 {
 	public class CrossPromotionManager
 	{
 		static readonly CrossPromotionManager s_instance = new CrossPromotionManager();
-
-		public string Ads { get; private set; }
 
 		public static CrossPromotionManager GetInstance()
 		{
@@ -15,7 +13,6 @@ namespace BxLib.BxAds.CrossPromotion
 
 		public void SetAds(string ads)
 		{
-			Ads = ads;
 		}
 	}
 }

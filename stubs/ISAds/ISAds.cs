@@ -13,8 +13,8 @@ public class ISAds
 {
 	public class Notification
 	{
-		public string title, description, iconName;
-		public int time, priority, repeats;
+		public string title, description;
+		public int time, priority;
 	}
 
 	bool _loadAdShown;
@@ -178,7 +178,7 @@ public class ISAds
 	public void AddGameNotification(string title, string description, int time, int priority, int repeats, string iconName)
 	{
 		Record("AddGameNotification", title, time);
-		notifications.Add(new Notification { title = title, description = description, time = time, priority = priority, repeats = repeats, iconName = iconName });
+		notifications.Add(new Notification { title = title, description = description, time = time, priority = priority });
 	}
 
 	public void SetGameNotificationActive(bool active)

@@ -9,20 +9,14 @@ namespace OnePF
 	/// <summary>A purchase the billing took the payment for.</summary>
 	public class Purchase
 	{
-		public string Sku { get; private set; }
-		public string OrderId { get; private set; }
-
-		internal Purchase(string sku, string orderId)
+		internal Purchase()
 		{
-			Sku = sku;
-			OrderId = orderId;
 		}
 	}
 
 	public static class Billing
 	{
 		static readonly List<string> s_paid = new List<string>();
-		static int s_orders;
 
 		/// <summary>Test side only: the next purchase of this in-app id answers paid.</summary>
 		public static void PayNext(string sku)
@@ -34,7 +28,7 @@ namespace OnePF
 		public static void Purchase(string sku, Action<Purchase> succeeded, Action<string> failed)
 		{
 			if (!string.IsNullOrEmpty(sku) && s_paid.Remove(sku))
-				succeeded(new Purchase(sku, "order-" + (++s_orders)));
+				succeeded(new Purchase());
 			else
 				failed("Purchase of " + sku + " was not paid");
 		}

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour: written for this build,
 // not Unity's code. Invoke and coroutines run in the frame loop of Engine.
-using System;
 using System.Collections;
 
 namespace UnityEngine

@@ -27,14 +27,12 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader;
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
 		public int renderQueue = 2000;
 
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 		}
 
 		[System.NonSerialized] readonly System.Collections.Generic.Dictionary<string, float> m_Floats = new System.Collections.Generic.Dictionary<string, float>();

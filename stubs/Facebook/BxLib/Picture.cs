@@ -14,13 +14,11 @@ namespace BxLib.Facebook
 		public Texture2D texture;
 		/// <summary>The user whose picture it is.</summary>
 		public string from;
-		public string message;
 
 		public void Publish(string userId, Texture2D texture, string message, Action<Picture, bool> callback)
 		{
 			from = userId;
 			this.texture = texture;
-			this.message = message;
 			Service.Published.Add(this);
 			callback(this, true);
 		}

@@ -22,17 +22,8 @@ namespace BxLib.Facebook
 
 	public class OGStory
 	{
-		public string userId;
-		public string appNamespace;
-		public string action;
-		public Dictionary<string, string> data;
-
 		public void Publish(string userId, string appNamespace, string action, Dictionary<string, string> data, Action<OGStory, bool> callback)
 		{
-			this.userId = userId;
-			this.appNamespace = appNamespace;
-			this.action = action;
-			this.data = data;
 			Service.Published.Add(this);
 			callback(this, true);
 		}

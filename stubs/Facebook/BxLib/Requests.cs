@@ -10,14 +10,10 @@ namespace BxLib.Facebook
 	public class Request
 	{
 		public string senderId;
-		public string title;
-		public string message;
 
-		internal Request(string title, string message)
+		internal Request()
 		{
 			senderId = Service.UserId;
-			this.title = title;
-			this.message = message;
 		}
 	}
 
@@ -32,7 +28,7 @@ namespace BxLib.Facebook
 
 		public void SendWithSelectorDialog(string title, string message, Action<Request, string, string[]> callback)
 		{
-			Request request = new Request(title, message);
+			Request request = new Request();
 			string[] recipients = Service.Recipients.ToArray();
 			foreach (string to in recipients)
 			{
@@ -70,7 +66,7 @@ namespace BxLib.Facebook
 
 		public void SendWithSelectorDialog(string objectId, int stock, string title, string message, Action<Request, string, string[]> callback)
 		{
-			Request request = new Request(title, message);
+			Request request = new Request();
 			string[] recipients = Service.Recipients.ToArray();
 			foreach (string to in recipients)
 			{

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Random (math only): written for this build, not Unity's code.
-using System;
-
 namespace UnityEngine
 {
 	public static class Random
