@@ -58,7 +58,6 @@ namespace UnityEngine
 			Input.Reset();
 			PlayerPrefs.Unload();
 			Application.s_LoadedLevelName = "";
-			Application.s_LoadedLevel = 0;
 			Application.s_PendingLoad = null;
 			s_MouseTarget = null;
 		}
@@ -441,11 +440,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(p => p.Owner == (object)mb && (method == null || p.Method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Exists(p => p.Owner == (object)mb && (method == null || p.Method == method));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (Pending p in s_Invokes.ToArray())
@@ -518,8 +512,6 @@ namespace UnityEngine
 				}
 				co.m_Wait = wait;
 				co.m_WaitFrame = Time.frameCount;
-				if (wait is WaitForSeconds)
-					co.m_WaitUntil = Time.time + ((WaitForSeconds)wait).m_Seconds;
 				return;
 			}
 			co.m_Done = true;
@@ -540,12 +532,8 @@ namespace UnityEngine
 				}
 				object wait = co.m_Wait;
 				bool ready;
-				if (wait is WaitForEndOfFrame)
-					ready = endOfFrame;
-				else if (endOfFrame || co.m_WaitFrame == Time.frameCount)
+				if (endOfFrame || co.m_WaitFrame == Time.frameCount)
 					ready = false;
-				else if (wait is WaitForSeconds)
-					ready = Time.time >= co.m_WaitUntil;
 				else if (wait is Coroutine)
 					ready = ((Coroutine)wait).m_Done;
 				else
