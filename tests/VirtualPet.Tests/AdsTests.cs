@@ -1,4 +1,3 @@
-using System.Reflection;
 using BxLib.BxAds;
 using Market;
 using UnityEngine;
@@ -120,7 +119,7 @@ public class AdsTests : EngineTest
 		manager.OpenMinigamesMenu();
 		Engine.Frame();
 		Assert.False(hud.activeSelf);
-		Assert.Equal("Games", ((TextMesh)Get(moreGames, "_gamesText")).text);
+		Assert.Equal("Games", Get<TextMesh>(moreGames, "_gamesText").text);
 		Assert.Equal(3, container.transform.childCount);
 		Assert.Equal(new Vector3(-1.5f, 1f, 0f), container.transform.GetChild(2).localPosition);
 		Engine.PressKey(KeyCode.Escape);
@@ -213,44 +212,5 @@ public class AdsTests : EngineTest
 	private static string[] Reminders(ISAds ads)
 	{
 		return ads.notifications.ConvertAll(n => n.title + " " + n.time + " " + n.priority + " " + n.description).ToArray();
-	}
-
-	private static GameObject Button(object owner, string field, float x)
-	{
-		GameObject button = new GameObject(field);
-		button.AddComponent<BoxCollider2D>();
-		button.transform.position = new Vector3(x, 0f, 0f);
-		Set(owner, field, button);
-		return button;
-	}
-
-	private static void Tap(Camera cam, GameObject target)
-	{
-		Vector3 p = cam.WorldToScreenPoint(target.transform.position);
-		Engine.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(p.x, p.y) });
-		Engine.Frame();
-		Engine.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(p.x, p.y) });
-		Engine.Frame();
-	}
-
-	private static FieldInfo Field(object target, string field)
-	{
-		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f;
-		}
-		throw new System.MissingFieldException(field);
-	}
-
-	private static void Set(object target, string field, object value)
-	{
-		Field(target, field).SetValue(target, value);
-	}
-
-	private static object Get(object target, string field)
-	{
-		return Field(target, field).GetValue(target);
 	}
 }

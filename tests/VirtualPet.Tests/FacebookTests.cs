@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using BxLib.Facebook;
 using Facebook;
 using UnityEngine;
@@ -47,20 +46,21 @@ public class FacebookTests : EngineTest
 		TakePhoto photo = With(new GameObject("Gui take photo").AddComponent<TakePhoto>(),
 			"btn_takePicture", "btn_cancelPicture", "gui_buttons", "_popupSuccess", "_popupFailed", "_bannerChobi");
 		photo.gameObject.SetActive(false);
-		GuiHud hud = Set(With(new GameObject("Gui").AddComponent<GuiHud>(), "Gui_buttons"), "Gui_TakePhoto", photo.gameObject);
+		GuiHud hud = With(new GameObject("Gui").AddComponent<GuiHud>(), "Gui_buttons");
+		Set(hud, "Gui_TakePhoto", photo.gameObject);
 		hud.enabled = false;
 		PopupSharePhoto popup = With(new GameObject("Popup share photo").AddComponent<PopupSharePhoto>(), "btn_SharePicture", "colliderBloquer");
 		Engine.Frame();
 
-		Tap(Get(popup, "btn_SharePicture"));
+		Tap(Camera.main, Get<GameObject>(popup, "btn_SharePicture"));
 		Assert.True(FB.IsLoggedIn);
 		Assert.True(photo.gameObject.activeSelf);
-		Tap(Get(photo, "btn_takePicture"));
+		Tap(Camera.main, Get<GameObject>(photo, "btn_takePicture"));
 
 		Picture posted = Assert.IsType<Picture>(Assert.Single(Service.Published));
 		Assert.Equal(Service.UserId, posted.from);
 		Assert.Equal(Screen.width, posted.texture.width);
-		Assert.True(Get(photo, "_popupSuccess").activeSelf);
+		Assert.True(Get<GameObject>(photo, "_popupSuccess").activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -97,30 +97,5 @@ public class FacebookTests : EngineTest
 			Set(component, fields[i], go);
 		}
 		return component;
-	}
-
-	static T Set<T>(T target, string field, object value)
-	{
-		Field(target, field).SetValue(target, value);
-		return target;
-	}
-
-	static GameObject Get(object target, string field)
-	{
-		return (GameObject)Field(target, field).GetValue(target);
-	}
-
-	static FieldInfo Field(object target, string field)
-	{
-		return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-	}
-
-	static void Tap(GameObject button)
-	{
-		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
-		Engine.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
-		Engine.Frame();
-		Engine.SetTouches(new Touch { position = at, phase = TouchPhase.Ended });
-		Engine.Frame();
 	}
 }

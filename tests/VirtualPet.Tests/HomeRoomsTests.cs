@@ -37,11 +37,11 @@ public class HomeRoomsTests : EngineTest
 
 		Food shown = Shown<Food>(kitchen);
 		Assert.Equal(eFoods.Bombon1, shown.getFoodType());
-		Tap(Get<GameObject>(kitchen, "btn_nextFood"));
+		Tap(_cam, Get<GameObject>(kitchen, "btn_nextFood"));
 		Assert.Equal(eFoods.Bombon3, Shown<Food>(kitchen).getFoodType());
-		Tap(Get<GameObject>(kitchen, "btn_nextFood"));
+		Tap(_cam, Get<GameObject>(kitchen, "btn_nextFood"));
 		Assert.Equal(eFoods.Bombon1, Shown<Food>(kitchen).getFoodType());
-		Tap(Get<GameObject>(kitchen, "btn_backFood"));
+		Tap(_cam, Get<GameObject>(kitchen, "btn_backFood"));
 		shown = Shown<Food>(kitchen);
 		Assert.Equal(eFoods.Bombon3, shown.getFoodType());
 
@@ -90,7 +90,7 @@ public class HomeRoomsTests : EngineTest
 		Assert.Equal(110f, MyStore.Instance.getCoins().Stock);
 
 		for (int i = 0; i < 2; i++)
-			Tap(Object.FindObjectOfType<Poop>().gameObject);
+			Tap(_cam, Object.FindObjectOfType<Poop>().gameObject);
 		Assert.Empty(Object.FindObjectsOfType<Poop>());
 		Assert.Equal(0, PlayerPrefs.GetInt("cantPoop"));
 		Assert.Equal(120f, MyStore.Instance.getCoins().Stock);
@@ -106,7 +106,7 @@ public class HomeRoomsTests : EngineTest
 		Bedroom bedroom = Bedroom();
 		Engine.Run(1);
 		Lamp lamp = Object.FindObjectOfType<Lamp>();
-		Tap(lamp.gameObject);
+		Tap(_cam, lamp.gameObject);
 		Engine.Run(1);
 		Assert.Equal(ePetState.Sleep, Configuration.Instance.getPetState());
 		Assert.True(Configuration.Instance.getEnergy() > 0.2f);
@@ -125,7 +125,7 @@ public class HomeRoomsTests : EngineTest
 		Assert.Equal(ePetState.Sleep, Configuration.Instance.getPetState());
 		Assert.True(Configuration.Instance.getEnergy() > asleep + 0.5f);
 		Assert.True(Get<GameObject>(bedroom, "_LightOff").activeSelf);
-		Tap(lamp.gameObject);
+		Tap(_cam, lamp.gameObject);
 		Assert.NotEqual(ePetState.Sleep, Configuration.Instance.getPetState());
 		Assert.False(Get<GameObject>(bedroom, "_LightOff").activeSelf);
 		Assert.True(Get<GameObject>(lamp, "_light").activeSelf);
@@ -166,10 +166,10 @@ public class HomeRoomsTests : EngineTest
 		Engine.Run(2);
 		Assert.Equal(ePotas.Energy, Shown<Pots>(lab).getPotType());
 
-		Tap(Get<GameObject>(lab, "btn_inventory"));
+		Tap(_cam, Get<GameObject>(lab, "btn_inventory"));
 		Engine.Run(2);
 		BuyButtonPots small = Array.Find(Object.FindObjectsOfType<BuyButtonPots>(), b => Get<ePotas>(b, "_potasType") == ePotas.Smallhealth);
-		Tap(Get<GameObject>(small, "btn_buy"));
+		Tap(_cam, Get<GameObject>(small, "btn_buy"));
 		Assert.Equal(90f, MyStore.Instance.getCoins().Stock);
 		Assert.Equal(1f, MyStore.Instance.getPotas(ePotas.Smallhealth).Quantity);
 		Engine.PressKey(KeyCode.Escape);
@@ -243,12 +243,12 @@ public class HomeRoomsTests : EngineTest
 		Assert.False(tutorial.activeSelf);
 
 		menu.setVisibleMenu();
-		Tap(Get<GameObject>(menu, "btn_soundOn"));
-		Tap(Get<GameObject>(menu, "btn_NotificationOn"));
-		Tap(Get<GameObject>(menu, "btn_language"));
+		Tap(_cam, Get<GameObject>(menu, "btn_soundOn"));
+		Tap(_cam, Get<GameObject>(menu, "btn_NotificationOn"));
+		Tap(_cam, Get<GameObject>(menu, "btn_language"));
 		Assert.False(_ads.notificationsActive);
 		Assert.True(Get<GameObject>(menu, "_flagEs").activeSelf);
-		Tap(Get<GameObject>(menu, "btn_tutorial"));
+		Tap(_cam, Get<GameObject>(menu, "btn_tutorial"));
 		Assert.False(menu.gameObject.activeSelf);
 		Assert.True(tutorial.activeSelf);
 		Assert.Equal("Cocina", Get<TextMesh>(tutorial.GetComponent<Tutorial>(), "_textTitle").text);
@@ -397,27 +397,6 @@ public class HomeRoomsTests : EngineTest
 		return go;
 	}
 
-	static void Set(object target, string field, object value)
-	{
-		Field(target.GetType(), field).SetValue(target, value);
-	}
-
-	static T Get<T>(object target, string field)
-	{
-		return (T)Field(target.GetType(), field).GetValue(target);
-	}
-
-	static FieldInfo Field(Type type, string name)
-	{
-		for (Type t = type; t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f;
-		}
-		throw new ArgumentException(type.Name + " has no field " + name);
-	}
-
 	/// <summary>The one active child of the room that has the component.</summary>
 	static T Shown<T>(Component room) where T : Component
 	{
@@ -430,15 +409,6 @@ public class HomeRoomsTests : EngineTest
 	{
 		Vector3 p = _cam.WorldToScreenPoint(go.transform.position);
 		return new Vector2(p.x, p.y);
-	}
-
-	/// <summary>A finger pressed on the object and lifted there, a frame each.</summary>
-	void Tap(GameObject go)
-	{
-		Engine.SetTouches(new Touch { position = OnScreen(go), phase = TouchPhase.Began });
-		Engine.Frame();
-		Engine.SetTouches(new Touch { position = OnScreen(go), phase = TouchPhase.Ended });
-		Engine.Frame();
 	}
 
 	/// <summary>The mouse pressed on the object, held over the target for some frames and released

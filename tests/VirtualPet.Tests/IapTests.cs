@@ -1,4 +1,3 @@
-using System.Reflection;
 using BxLib.BxAds;
 using Market;
 using UnityEngine;
@@ -60,37 +59,5 @@ public class IapTests : EngineTest
 		Assert.Equal(1f, ball.Quantity);
 		Assert.False(unlockButton.activeSelf);
 		Assert.Empty(Engine.Errors);
-	}
-
-	private static GameObject Button(object owner, string field, float x)
-	{
-		GameObject button = new GameObject(field);
-		button.AddComponent<BoxCollider2D>();
-		button.transform.position = new Vector3(x, 0f, 0f);
-		Set(owner, field, button);
-		return button;
-	}
-
-	private static void Tap(Camera cam, GameObject target)
-	{
-		Vector3 p = cam.WorldToScreenPoint(target.transform.position);
-		Engine.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(p.x, p.y) });
-		Engine.Frame();
-		Engine.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(p.x, p.y) });
-		Engine.Frame();
-	}
-
-	private static void Set(object target, string field, object value)
-	{
-		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new System.MissingFieldException(field);
 	}
 }

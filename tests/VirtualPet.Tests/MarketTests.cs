@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Market;
 using UnityEngine;
 using Xunit;
@@ -99,10 +98,5 @@ public class MarketTests : EngineTest
 		Set(store, "m_background", new[] { new MyStore.ProductBackground("background5", "", "Background", "", 0f) { _BackgroundType = eBackground.Background5 } });
 		Set(store, "currencies", new[] { new Currency("coin", coins, "Coins") });
 		return store;
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

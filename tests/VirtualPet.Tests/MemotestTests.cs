@@ -29,7 +29,7 @@ public class MemotestTests : EngineTest
 		Set(menu, "_manager", manager);
 		Progress progress = Blank(scene.AddComponent<Progress>());
 		Set(progress, "_Manager", manager);
-		Material timeLine = Field<Material>(progress, "_TimeLine");
+		Material timeLine = Get<Material>(progress, "_TimeLine");
 		Engine.Run(1);
 
 		Tap(menu, "btn_play", -2f);
@@ -39,14 +39,14 @@ public class MemotestTests : EngineTest
 		Engine.Run(150);
 		Assert.Equal(0.75f, timeLine.GetFloat("_Width"), 2);
 		Tap(menu, "btn_resume", 0f);
-		GameObject gameOver = Field<GameObject>(manager, "_gameOverHud");
+		GameObject gameOver = Get<GameObject>(manager, "_gameOverHud");
 		Assert.False(gameOver.activeSelf);
 		Assert.True(Engine.RunUntil(() => gameOver.activeSelf, 1400));
-		Assert.True(Engine.RunUntil(() => Field<GameObject>(manager, "_VideoAvailable").activeSelf, 30));
+		Assert.True(Engine.RunUntil(() => Get<GameObject>(manager, "_VideoAvailable").activeSelf, 30));
 
 		Tap(menu, "_btnRewardedAd", 2f);
 		Engine.Run(1);
-		Assert.Equal("500", Field<TextMesh>(manager, "_GameOverEarnedCoins").text);
+		Assert.Equal("500", Get<TextMesh>(manager, "_GameOverEarnedCoins").text);
 		Tap(menu, "btn_home", 4f);
 		Assert.Equal("SceneIngame", Application.loadedLevelName);
 		Assert.Equal(500f, MyStore.Instance.getCoins().Stock);
@@ -56,11 +56,10 @@ public class MemotestTests : EngineTest
 	/// <summary>A tap on a button of the menu, which gets a collider at height y.</summary>
 	static void Tap(MPMinigameMenu menu, string button, float y)
 	{
-		GameObject go = Field<GameObject>(menu, button);
+		GameObject go = Get<GameObject>(menu, button);
 		go.transform.position = new Vector3(0f, y, 0f);
 		go.AddComponent<BoxCollider2D>();
-		Engine.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(go.transform.position), phase = TouchPhase.Ended });
-		Engine.Frame();
+		Press(Camera.main, go, TouchPhase.Ended);
 	}
 
 	/// <summary>Fills a scene script's references with blank objects, as placeholders for the scene's art.</summary>
@@ -78,15 +77,5 @@ public class MemotestTests : EngineTest
 				f.SetValue(script, new Material((Shader)null));
 		}
 		return script;
-	}
-
-	static T Field<T>(object target, string name)
-	{
-		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-	}
-
-	static void Set(object target, string name, object value)
-	{
-		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

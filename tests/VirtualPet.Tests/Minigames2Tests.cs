@@ -35,7 +35,7 @@ public class Minigames2Tests : EngineTest
 		Set(menu, "_manager", manager);
 		Engine.Frame();
 
-		Tap(Button(menu, "btn_play"), TouchPhase.Ended);
+		Press(Camera.main, Button(menu, "btn_play"), TouchPhase.Ended);
 		Engine.Run(50);
 		PSCard first = Object.FindObjectsOfType<PSCard>()[0];
 		int side = first.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("moveleft") ? 1 : 2, lastId = first.GetID();
@@ -66,7 +66,7 @@ public class Minigames2Tests : EngineTest
 		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<PSBoardManager>() == null, 200, 0.5f));
 		Assert.Equal(4, PlayerPrefs.GetInt("PetSortBest"));
 		Engine.Run(20);
-		Assert.True(Field<GameObject>(manager, "_gameOverButtons").activeSelf);
+		Assert.True(Get<GameObject>(manager, "_gameOverButtons").activeSelf);
 
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
@@ -111,17 +111,17 @@ public class Minigames2Tests : EngineTest
 		Set(manager, "_destroyer", destroyer);
 		Set(manager, "Pet", pet);
 		Set(swimmer, "_manager", manager);
-		Set(swimmer, "_touchArea", Field<GameObject>(manager, "_touchArea"));
-		Field<GameObject>(manager, "_touchArea").AddComponent<BoxCollider2D>().size = new Vector2(20f, 20f);
+		Set(swimmer, "_touchArea", Get<GameObject>(manager, "_touchArea"));
+		Get<GameObject>(manager, "_touchArea").AddComponent<BoxCollider2D>().size = new Vector2(20f, 20f);
 		Set(Hud<SWMinigameInGameHud>(manager), "_manager", manager);
 		SWMinigameMenu menu = Scene<SWMinigameMenu>("Menu");
 		Set(menu, "_manager", manager);
 		Engine.Frame();
 		Assert.False(pet.activeSelf);
 
-		Tap(Button(menu, "btn_play"), TouchPhase.Ended);
+		Press(Camera.main, Button(menu, "btn_play"), TouchPhase.Ended);
 		Assert.True(pet.activeSelf);
-		Tap(swimmer.gameObject, TouchPhase.Began);
+		Press(Camera.main, swimmer.gameObject, TouchPhase.Began);
 		Assert.Equal(300f * Time.fixedDeltaTime, pet.GetComponent<Rigidbody2D>().velocity.y);
 		pet.transform.position = new Vector3(20f, 0f, 0f);
 		Engine.Run(5);
@@ -137,7 +137,7 @@ public class Minigames2Tests : EngineTest
 		Assert.Equal(1, manager.GetGameOverCause());
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Finish"));
 		Assert.Equal(3, PlayerPrefs.GetInt("PetSwimBest"));
-		Assert.True(Field<GameObject>(manager, "_gameOverButtons").activeSelf);
+		Assert.True(Get<GameObject>(manager, "_gameOverButtons").activeSelf);
 
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
@@ -190,7 +190,7 @@ public class Minigames2Tests : EngineTest
 		Set(menu, "Length", 30);
 		Engine.Frame();
 
-		Tap(Button(menu, "btn_play"), TouchPhase.Ended);
+		Press(Camera.main, Button(menu, "btn_play"), TouchPhase.Ended);
 		Engine.Run(10);
 		Assert.True(camera.transform.position.y < 0f);
 		Assert.True(cloud.transform.position.y > 0f);
@@ -201,12 +201,12 @@ public class Minigames2Tests : EngineTest
 		Engine.Touch(obstacles[0].GetComponentInChildren<CoinPT>().gameObject, "OnTriggerEnter2D", body);
 		Assert.Equal(3, manager.getScore());
 
-		Engine.Touch(pet, "OnTriggerEnter2D", Field<GameObject[]>(obstacles[3], "leftStones")[0].GetComponent<Collider2D>());
+		Engine.Touch(pet, "OnTriggerEnter2D", Get<GameObject[]>(obstacles[3], "leftStones")[0].GetComponent<Collider2D>());
 		Assert.False(pet.activeSelf);
 		Engine.Run(20);
 		Assert.Empty(Object.FindObjectsOfType<ObstaclePT>());
 		Assert.Equal(3, PlayerPrefs.GetInt("PetTumbleBest"));
-		Assert.True(Field<GameObject>(manager, "_gameOverButtons").activeSelf);
+		Assert.True(Get<GameObject>(manager, "_gameOverButtons").activeSelf);
 
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
@@ -262,7 +262,7 @@ public class Minigames2Tests : EngineTest
 	/// <summary>The in-game HUD script sits on the manager's in-game HUD object.</summary>
 	static T Hud<T>(MonoBehaviour manager) where T : MonoBehaviour
 	{
-		T hud = Field<GameObject>(manager, "_ingameHud").AddComponent<T>();
+		T hud = Get<GameObject>(manager, "_ingameHud").AddComponent<T>();
 		Fill(hud);
 		return hud;
 	}
@@ -297,7 +297,7 @@ public class Minigames2Tests : EngineTest
 	/// <summary>Makes a menu button tappable: a collider below the play area.</summary>
 	static GameObject Button(MonoBehaviour menu, string field)
 	{
-		GameObject button = Field<GameObject>(menu, field);
+		GameObject button = Get<GameObject>(menu, field);
 		button.AddComponent<BoxCollider2D>();
 		button.transform.position = new Vector3(0f, -4f, 0f);
 		return button;
@@ -317,21 +317,5 @@ public class Minigames2Tests : EngineTest
 		child.transform.SetParent(parent.transform);
 		child.tag = tag;
 		return child.AddComponent<BoxCollider2D>();
-	}
-
-	static void Tap(GameObject target, TouchPhase phase)
-	{
-		Engine.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(target.transform.position), phase = phase });
-		Engine.Frame();
-	}
-
-	static T Field<T>(object target, string name)
-	{
-		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
-	}
-
-	static void Set(object target, string name, object value)
-	{
-		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

@@ -62,7 +62,7 @@ public class MinigamesTests : EngineTest
 		Assert.Equal(1, manager.GetGameOverCause());
 		Assert.Equal("You missed too much food!", Text(menu, "_GameOverDescription"));
 		Assert.Equal(3, PlayerPrefs.GetInt("FoodDropBest"));
-		Assert.True(Engine.RunUntil(() => Field<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
+		Assert.True(Engine.RunUntil(() => Get<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
 
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
@@ -113,7 +113,7 @@ public class MinigamesTests : EngineTest
 		int score = manager.getScore();
 		Assert.True(manager.getPaused());
 		Assert.Equal(score, PlayerPrefs.GetInt("PetFallBest"));
-		Assert.True(Engine.RunUntil(() => Field<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
+		Assert.True(Engine.RunUntil(() => Get<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<ObstaclePouFall>());
 
 		Engine.PressKey(KeyCode.Escape);
@@ -159,10 +159,10 @@ public class MinigamesTests : EngineTest
 		Tap(menu, "btn_play");
 		Engine.Frame();
 		simon = UnityEngine.Object.FindObjectOfType<SimonManager>();
-		System.Collections.Generic.List<int> sequence = Field<System.Collections.Generic.List<int>>(simon, "secuence");
+		System.Collections.Generic.List<int> sequence = Get<System.Collections.Generic.List<int>>(simon, "secuence");
 		Assert.Equal(4, sequence.Count);
 		System.Collections.Generic.List<int> shown = new System.Collections.Generic.List<int>();
-		lights = Field<GameObject[]>(simon, "PetsOn");
+		lights = Get<GameObject[]>(simon, "PetsOn");
 		int last = -1;
 		Assert.True(Engine.RunUntil(() =>
 		{
@@ -174,17 +174,17 @@ public class MinigamesTests : EngineTest
 		}, 300));
 		Assert.Equal(sequence, shown);
 
-		pets = Field<PetSimon[]>(simon, "Pets");
+		pets = Get<PetSimon[]>(simon, "Pets");
 		foreach (int color in sequence.ToArray())
-			Press(pets[color].gameObject);
+			Press(Camera.main, pets[color].gameObject, TouchPhase.Began);
 		Assert.Equal(4, manager.getScore());
 		Assert.True(Engine.RunUntil(() => simon.IsWaiting(), 300));
 		Assert.Equal(5, sequence.Count);
 
-		Press(pets[(sequence[0] + 1) % 4].gameObject);
+		Press(Camera.main, pets[(sequence[0] + 1) % 4].gameObject, TouchPhase.Began);
 		Assert.True(manager.getGameOver());
 		Assert.True(Engine.RunUntil(() => manager.getPaused(), 120));
-		Assert.True(Engine.RunUntil(() => Field<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
+		Assert.True(Engine.RunUntil(() => Get<GameObject>(manager, "_gameOverButtons").activeSelf, 60));
 		Assert.Equal(4, PlayerPrefs.GetInt("SimonPetBest"));
 		Assert.True(simon == null);
 
@@ -228,49 +228,18 @@ public class MinigamesTests : EngineTest
 	/// <summary>Ends a touch on the button a menu holds in the field, as a tap on the screen.</summary>
 	void Tap(Component menu, string field)
 	{
-		GameObject button = Field<GameObject>(menu, field);
+		GameObject button = Get<GameObject>(menu, field);
 		if (button.GetComponent<BoxCollider2D>() == null)
 		{
 			button.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
 			button.transform.position = new Vector3(0f, 4f - _buttons++, 0f);
 		}
-		Vector3 screen = Camera.main.WorldToScreenPoint(button.transform.position);
-		Engine.SetTouches(new Touch { position = new Vector2(screen.x, screen.y), phase = TouchPhase.Ended });
-		Engine.Frame();
-	}
-
-	/// <summary>Puts a finger down on an object with a collider, as the Simon pets read it.</summary>
-	static void Press(GameObject target)
-	{
-		Vector3 screen = Camera.main.WorldToScreenPoint(target.transform.position);
-		Engine.SetTouches(new Touch { position = new Vector2(screen.x, screen.y), phase = TouchPhase.Began });
-		Engine.Frame();
+		Press(Camera.main, button, TouchPhase.Ended);
 	}
 
 	static string Text(Component c, string field)
 	{
-		return Field<TextMesh>(c, field).text;
-	}
-
-	static FieldInfo Find(Type type, string name)
-	{
-		for (Type t = type; t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f;
-		}
-		throw new ArgumentException(name);
-	}
-
-	static T Field<T>(object target, string name)
-	{
-		return (T)Find(target.GetType(), name).GetValue(target);
-	}
-
-	static void Set(object target, string name, object value)
-	{
-		Find(target.GetType(), name).SetValue(target, value);
+		return Get<TextMesh>(c, field).text;
 	}
 
 	/// <summary>Sets the named fields, then gives every other scene reference of the script (objects,

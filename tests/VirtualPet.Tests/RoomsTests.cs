@@ -13,11 +13,11 @@ public class RoomsTests : EngineTest
 		Home();
 		Engine.Run(2);
 		HandlerScene rooms = Object.FindObjectOfType<HandlerScene>();
-		GameObject next = Field<GameObject>(Object.FindObjectOfType<GuiHud>(), "btn_next");
+		GameObject next = Get<GameObject>(Object.FindObjectOfType<GuiHud>(), "btn_next");
 		Assert.Equal(eScene.hall, RoomOf(rooms));
 		foreach (eScene room in new[] { eScene.kitchen, eScene.bathroom, eScene.lab, eScene.playroom, eScene.bedroom, eScene.hall })
 		{
-			Tap(next.transform.position);
+			Tap(Camera.main, next);
 			Engine.Run(30);
 			Assert.Equal(room, RoomOf(rooms));
 		}
@@ -50,27 +50,27 @@ public class RoomsTests : EngineTest
 		Engine.Run(2);
 		Ball ball = Object.FindObjectOfType<Ball>();
 		Configuration.Instance.setFun(0.5f);
-		Press(ball.transform.position, TouchPhase.Began);
+		Press(Camera.main, ball.gameObject, TouchPhase.Began);
 		Assert.True(ball.GetComponent<SpringJoint2D>().enabled);
-		Press(ball.transform.position, TouchPhase.Ended);
+		Press(Camera.main, ball.gameObject, TouchPhase.Ended);
 		Engine.Touch(ball.gameObject, "OnCollisionEnter2D", new Collision2D(null));
 		Assert.Equal(0.56f, Configuration.Instance.getFun(), 3);
 
-		Tap(Field<GameObject>(Object.FindObjectOfType<Playroom>(), "btn_minigamesMenu").transform.position);
+		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<Playroom>(), "btn_minigamesMenu"));
 		Engine.Run(2);
 		MinigamesGUI menu = Object.FindObjectOfType<MinigamesGUI>();
 		btn_minigames memotest = Array.Find(Object.FindObjectsOfType<btn_minigames>(), b => b.getMinigame() == eGames.Memotest);
-		Vector3 play = Field<GameObject>(memotest, "BtnCollider").transform.position;
-		GameObject popup = Field<GameObject>(menu, "_popupEnergy");
+		GameObject play = Get<GameObject>(memotest, "BtnCollider");
+		GameObject popup = Get<GameObject>(menu, "_popupEnergy");
 		Configuration.Instance.setEnergy(0.05f);
-		Tap(play);
+		Tap(Camera.main, play);
 		Assert.True(popup.activeSelf);
-		Tap(Field<GameObject>(popup.GetComponent<PopupEnergy>(), "BtnCollider").transform.position);
+		Tap(Camera.main, Get<GameObject>(popup.GetComponent<PopupEnergy>(), "BtnCollider"));
 		Assert.False(popup.activeSelf);
 		Assert.Equal("", Application.loadedLevelName);
 
 		Configuration.Instance.setEnergy(0.8f);
-		Tap(play);
+		Tap(Camera.main, play);
 		Assert.Equal("MemoPet", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstEntry"));
 		Assert.Empty(Engine.Errors);
@@ -79,18 +79,6 @@ public class RoomsTests : EngineTest
 	static eScene RoomOf(HandlerScene rooms)
 	{
 		return rooms.getActualRoom().GetComponent<Room>().getRoomType();
-	}
-
-	static void Press(Vector3 world, TouchPhase phase)
-	{
-		Engine.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(world), phase = phase });
-		Engine.Frame();
-	}
-
-	static void Tap(Vector3 world)
-	{
-		Press(world, TouchPhase.Began);
-		Press(world, TouchPhase.Ended);
 	}
 
 	static void Swipe(float fromX, float toX)
@@ -203,7 +191,7 @@ public class RoomsTests : EngineTest
 			else if (f.FieldType == typeof(AnimationCurve))
 				f.SetValue(gui, new AnimationCurve());
 		}
-		Field<GameObject>(gui, "menu_facebook").SetActive(false);
+		Get<GameObject>(gui, "menu_facebook").SetActive(false);
 		Set(gui, "btn_next", Button(hud, "btn_next", 2.5f, -4f));
 		Set(gui, "btn_back", Button(hud, "btn_back", -2.5f, -4f));
 		return gui;
@@ -251,15 +239,5 @@ public class RoomsTests : EngineTest
 		GameObject button = Child(parent, name, x, y);
 		button.AddComponent<BoxCollider2D>();
 		return button;
-	}
-
-	static T Field<T>(object target, string name)
-	{
-		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-	}
-
-	static void Set(object target, string name, object value)
-	{
-		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

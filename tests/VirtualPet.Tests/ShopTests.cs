@@ -1,4 +1,3 @@
-using System;
 using System.Reflection;
 using Market;
 using UnityEngine;
@@ -196,11 +195,7 @@ public class ShopTests : EngineTest
 	void Tap(GameObject target)
 	{
 		Engine.Run(30);
-		Vector3 p = _camera.WorldToScreenPoint(target.transform.position);
-		Engine.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(p.x, p.y) });
-		Engine.Frame();
-		Engine.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(p.x, p.y) });
-		Engine.Frame();
+		Tap(_camera, target);
 	}
 
 	static GameObject Category(eStoreCategory category)
@@ -308,26 +303,5 @@ public class ShopTests : EngineTest
 		GameObject part = new GameObject(name);
 		part.transform.SetParent(parent.transform, false);
 		return part;
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		Field(target, field).SetValue(target, value);
-	}
-
-	static T Get<T>(object target, string field)
-	{
-		return (T)Field(target, field).GetValue(target);
-	}
-
-	static FieldInfo Field(object target, string field)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f;
-		}
-		throw new MissingFieldException(target.GetType().Name, field);
 	}
 }
