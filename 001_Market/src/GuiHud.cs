@@ -107,6 +107,10 @@ public class GuiHud : MonoBehaviour {
 	}
 	private void giftListChanged(FacebookManager.FacebookGift[] gifts)
 	{
+		cantGifts = gifts.Length;
+		btn_facebook.SetActive(cantGifts > 0);
+		glow_facebook.SetActive(cantGifts > 0);
+		_giftBox.SetActive(cantGifts > 0);
 	}
 	/// <summary>
 	/// Call after the banner is shown or hidden; banner up puts BannerObjects at y -0.8 and

@@ -243,7 +243,7 @@ public class HandlerScene : MonoBehaviour
 		else if (!this.ShowLoginFacebook)
 		{
 			DateTime dateTime;
-			string savedLogin = PlayerPrefs.GetString("DatePopupLoginFacebook", string.Empty);
+			string savedLogin = PlayerPrefs.GetString("DatePopupFacebook", string.Empty);
 			if (savedLogin != string.Empty)
 			{
 				dateTime = DateTime.Parse(savedLogin);
@@ -251,7 +251,7 @@ public class HandlerScene : MonoBehaviour
 			else
 			{
 				dateTime = DateTime.Now;
-				PlayerPrefs.SetString("DatePopupLoginFacebook", dateTime.ToString());
+				PlayerPrefs.SetString("DatePopupFacebook", dateTime.ToString());
 			}
 			if ((DateTime.Now - dateTime).TotalSeconds > this._SecondsToInviteLogin)
 			{
