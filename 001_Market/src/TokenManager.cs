@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows a random food sprite; getSprite reports which index it picked.
+/// A Memotest card: dealt face down, Flip shows its food and hides it again. getSprite tells which
+/// food it has: the one the board gives with setSprite, else one picked at random.
 /// </summary>
 public class TokenManager : MonoBehaviour {
     int tokenSprite;
@@ -10,12 +11,15 @@ public class TokenManager : MonoBehaviour {
     public Sprite[] foods;
     private Animator anim;
     // Use this for initialization
-    void Start () {
+    void Awake () {
 
         // The integer Random.Range excludes the upper bound, so the index stays within foods.
         spriteNumber = Random.Range(0, foods.Length);
-        GetComponent<SpriteRenderer>().sprite = foods[spriteNumber];
 
+    }
+
+    void Start () {
+        GetComponent<SpriteRenderer>().sprite = null;
     }
 	
 	// Update is called once per frame
@@ -23,11 +27,22 @@ public class TokenManager : MonoBehaviour {
 
     }
 
+    /// <summary>
+    /// Face down the card shows nothing, face up its food.
+    /// </summary>
     public void Flip(){
-
+        if (GetComponent<SpriteRenderer>().sprite == null) {
+            GetComponent<SpriteRenderer>().sprite = foods[spriteNumber];
+        } else {
+            GetComponent<SpriteRenderer>().sprite = null;
+        }
     }
 
     public int getSprite(){
         return spriteNumber;
+    }
+
+    public void setSprite(int sprite){
+        spriteNumber = sprite;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using BRADADEX.MemoPet;
 using Market;
@@ -7,13 +8,13 @@ using Xunit;
 public class MemotestTests : EngineTest
 {
 	[Fact]
-	public void Memotest()
+	public void PairsScoreDifferentCardsTurnBackPauseHoldsTheTimeLineAndTimeOutPays()
 	{
 		AndroidJavaClass.Register("com.norrirex.ISAds", new ISAds());
 		new GameObject("BxAds").AddComponent<BxLib.BxAds.BxAds>();
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		Camera cam = camera.AddComponent<Camera>();
 		GameObject store = new GameObject("Store");
 		store.AddComponent<StoragePlayerPrefs>();
 		Set(store.AddComponent<MyStore>(), "currencies", new[] { new Currency("coin", 0f, "Coins") });
@@ -21,10 +22,25 @@ public class MemotestTests : EngineTest
 
 		GameObject scene = new GameObject("MemoPet");
 		MPGameManager manager = Blank(scene.AddComponent<MPGameManager>());
+		Set(manager, "scoreToCoins", 1);
 		Set(manager, "scoreToExp", 10);
 		Set(manager, "scoreToFun", 10f);
 		Set(manager, "scoreToFat", 10f);
-		MPMinigameMenu menu = Blank(scene.AddComponent<MPMinigameMenu>());
+		GameObject card = Engine.Prefab("Card");
+		card.AddComponent<SpriteRenderer>();
+		card.AddComponent<BoxCollider2D>();
+		card.AddComponent<TokenManager>().foods = new[] { Sprite.Create(null, new Rect(), Vector2.zero), Sprite.Create(null, new Rect(), Vector2.zero) };
+		Set(manager, "_card", card.GetComponent<TokenManager>());
+		Transform[] positions = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			positions[i] = new GameObject("CardPos" + i).transform;
+			positions[i].position = new Vector3(i * 2f - 3f, 3f, 0f);
+		}
+		Set(manager, "_cardsPos", positions);
+		GameObject pause = Button(manager, "_pause", 0f);
+		// The menu sits on the manager's HUD, which is hidden while a round runs.
+		MPMinigameMenu menu = Blank(Get<GameObject>(manager, "_hud").AddComponent<MPMinigameMenu>());
 		Set(menu, "Length", 30);
 		Set(menu, "_manager", manager);
 		Progress progress = Blank(scene.AddComponent<Progress>());
@@ -32,34 +48,53 @@ public class MemotestTests : EngineTest
 		Material timeLine = Get<Material>(progress, "_TimeLine");
 		Engine.Run(1);
 
-		Tap(menu, "btn_play", -2f);
-		Engine.Run(450);
-		Assert.Equal(0.75f, timeLine.GetFloat("_Width"), 2);
-		manager.onPause();
+		Tap(cam, Button(menu, "btn_play", -4f));
+		TokenManager[] cards = UnityEngine.Object.FindObjectsOfType<TokenManager>();
+		Assert.Equal(4, cards.Length);
+		TokenManager first = cards[0];
+		TokenManager same = Array.Find(cards, c => c != first && c.getSprite() == first.getSprite());
+		TokenManager other = Array.Find(cards, c => c.getSprite() != first.getSprite());
+		Tap(cam, first.gameObject);
+		Tap(cam, other.gameObject);
+		Assert.NotNull(other.GetComponent<SpriteRenderer>().sprite);
+		Engine.Run(20);
+		Assert.Null(first.GetComponent<SpriteRenderer>().sprite);
+		Assert.Null(other.GetComponent<SpriteRenderer>().sprite);
+		Tap(cam, first.gameObject);
+		Tap(cam, same.gameObject);
+		Engine.Run(20);
+		Assert.Equal(1, manager.getScore());
+		Assert.Equal("1", Get<TextMesh>(manager, "_scoreNumber").text);
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<TokenManager>().Length);
+		Tap(cam, other.gameObject);
+		Tap(cam, Array.Find(UnityEngine.Object.FindObjectsOfType<TokenManager>(), c => c != other).gameObject);
+		Engine.Run(20);
+		Assert.Equal(2, manager.getScore());
+		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<TokenManager>().Length);
+
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(2);
+		float width = timeLine.GetFloat("_Width");
 		Engine.Run(150);
-		Assert.Equal(0.75f, timeLine.GetFloat("_Width"), 2);
-		Tap(menu, "btn_resume", 0f);
+		Assert.Equal(width, timeLine.GetFloat("_Width"));
+		GameObject resume = Button(menu, "btn_resume", -2f);
+		Tap(cam, resume);
+		Tap(cam, pause);
+		Assert.True(Get<GameObject>(manager, "_pauseHud").activeSelf);
+		Tap(cam, resume);
 		GameObject gameOver = Get<GameObject>(manager, "_gameOverHud");
-		Assert.False(gameOver.activeSelf);
-		Assert.True(Engine.RunUntil(() => gameOver.activeSelf, 1400));
+		Assert.True(Engine.RunUntil(() => gameOver.activeSelf, 1800));
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<TokenManager>());
+		Assert.Equal(2, PlayerPrefs.GetInt("MemoPetBest"));
 		Assert.True(Engine.RunUntil(() => Get<GameObject>(manager, "_VideoAvailable").activeSelf, 30));
 
-		Tap(menu, "_btnRewardedAd", 2f);
+		Tap(cam, Button(menu, "_btnRewardedAd", 2f));
 		Engine.Run(1);
-		Assert.Equal("500", Get<TextMesh>(manager, "_GameOverEarnedCoins").text);
-		Tap(menu, "btn_home", 4f);
+		Assert.Equal("502", Get<TextMesh>(manager, "_GameOverEarnedCoins").text);
+		Tap(cam, Button(menu, "btn_home", 4f));
 		Assert.Equal("SceneIngame", Application.loadedLevelName);
-		Assert.Equal(500f, MyStore.Instance.getCoins().Stock);
+		Assert.Equal(502f, MyStore.Instance.getCoins().Stock);
 		Assert.Empty(Engine.Errors);
-	}
-
-	/// <summary>A tap on a button of the menu, which gets a collider at height y.</summary>
-	static void Tap(MPMinigameMenu menu, string button, float y)
-	{
-		GameObject go = Get<GameObject>(menu, button);
-		go.transform.position = new Vector3(0f, y, 0f);
-		go.AddComponent<BoxCollider2D>();
-		Press(Camera.main, go, TouchPhase.Ended);
 	}
 
 	/// <summary>Fills a scene script's references with blank objects, as placeholders for the scene's art.</summary>

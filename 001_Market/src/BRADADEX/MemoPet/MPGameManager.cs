@@ -1,10 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 using BxLib.BxAds;
 
 namespace BRADADEX.MemoPet
 {
 	/// <summary>
-	/// Runs the Memotest mini-game: timer, score, coins, HUD states and ad callbacks.
+	/// Runs the Memotest mini-game: the board of cards, timer, score, coins, HUD states and ad
+	/// callbacks.
 	/// </summary>
 	public class MPGameManager : MonoBehaviour, IBXListener
 	{
@@ -14,11 +16,14 @@ namespace BRADADEX.MemoPet
 		private bool paused = true;
 		private bool started;
 		private bool gameOver;
+		private int pauseFrame;
 
 		private float actualTime;
 		private bool timeRun;
 		[SerializeField]
 		private float maxTime = 60.0f;
+		[SerializeField]
+		private int scoreToCoins = 3;
 		[SerializeField]
 		private int scoreToExp;
 		[SerializeField]
@@ -49,6 +54,10 @@ namespace BRADADEX.MemoPet
 		[SerializeField]
 		private GameObject _VideoAvailable;
 		[SerializeField]
+		private TextMesh _scoreNumber;
+		[SerializeField]
+		private TextMesh _coinsNumber;
+		[SerializeField]
 		private TextMesh _BestScore;
 		[SerializeField]
 		private TextMesh _GameOverScore;
@@ -62,6 +71,15 @@ namespace BRADADEX.MemoPet
 		private Transform _ingameHudPosBanner;
 		[SerializeField]
 		private Transform _ingameHudPosNoBanner;
+		[SerializeField]
+		private GameObject _pause;
+		[SerializeField]
+		private TokenManager _card;
+		[SerializeField]
+		private Transform[] _cardsPos;
+		private List<TokenManager> _cards = new List<TokenManager>();
+		private TokenManager _firstCard;
+		private TokenManager _secondCard;
 
 		void Start()
 		{
@@ -82,7 +100,8 @@ namespace BRADADEX.MemoPet
 		}
 
 		/// <summary>
-		/// The timer runs only while a round is played; when it runs out the round is over.
+		/// The timer runs only while a round is played; when it runs out the round is over. Taps
+		/// and Escape count only while the round runs.
 		/// </summary>
 		void Update()
 		{
@@ -96,6 +115,135 @@ namespace BRADADEX.MemoPet
 				// Refilled at once so the check above does not end the round again next frame.
 				actualTime = maxTime;
 				onGameOver();
+			}
+			if (!paused)
+			{
+				readTouch();
+			}
+		}
+
+		void readTouch()
+		{
+			if (Input.GetKeyDown(KeyCode.Escape))
+			{
+				onPause();
+			}
+			foreach (Touch t in Input.touches)
+			{
+				if (t.phase == TouchPhase.Ended && !paused)
+				{
+					OnPointerEnded(new Vector3(t.position.x, t.position.y, 0f));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A tap on the pause button pauses; a tap on a face-down card turns it up, and the second
+		/// card up is judged half a second later, once the player has seen it.
+		/// </summary>
+		void OnPointerEnded(Vector3 position)
+		{
+			Ray ray = Camera.main.ScreenPointToRay(position);
+			RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 20f);
+			if (!hit)
+			{
+				return;
+			}
+			if (hit.transform.gameObject == _pause)
+			{
+				onPause();
+			}
+			TokenManager card = hit.transform.GetComponent<TokenManager>();
+			if (card != null && card != _firstCard && _secondCard == null)
+			{
+				card.Flip();
+				if (_firstCard == null)
+				{
+					_firstCard = card;
+				}
+				else
+				{
+					_secondCard = card;
+					Invoke("CheckPair", 0.5f);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Two cards of the same food leave the board and score; two different ones turn back face
+		/// down. A board with no pair left is dealt anew.
+		/// </summary>
+		void CheckPair()
+		{
+			if (_firstCard.getSprite() == _secondCard.getSprite())
+			{
+				_cards.Remove(_firstCard);
+				_cards.Remove(_secondCard);
+				Destroy(_firstCard.gameObject);
+				Destroy(_secondCard.gameObject);
+				addScore();
+			}
+			else
+			{
+				_firstCard.Flip();
+				_secondCard.Flip();
+			}
+			_firstCard = null;
+			_secondCard = null;
+			if (_cards.Count < 2)
+			{
+				Deal();
+			}
+		}
+
+		/// <summary>
+		/// Puts a card face down at each of the board's positions, each food on two of them,
+		/// shuffled; an odd last position stays empty.
+		/// </summary>
+		private void Deal()
+		{
+			ClearBoard();
+			int[] foods = new int[_cardsPos.Length / 2 * 2];
+			int firstFood = Random.Range(0, _card.foods.Length);
+			for (int i = 0; i < foods.Length; i++)
+			{
+				foods[i] = (firstFood + i / 2) % _card.foods.Length;
+			}
+			for (int i = 0; i < foods.Length; i++)
+			{
+				int j = Random.Range(i, foods.Length);
+				int food = foods[j];
+				foods[j] = foods[i];
+				foods[i] = food;
+				TokenManager card = (TokenManager)Instantiate(_card, _cardsPos[i].position, Quaternion.identity);
+				card.setSprite(food);
+				_cards.Add(card);
+			}
+		}
+
+		private void ClearBoard()
+		{
+			CancelInvoke("CheckPair");
+			foreach (TokenManager card in _cards)
+			{
+				Destroy(card.gameObject);
+			}
+			_cards.Clear();
+			_firstCard = null;
+			_secondCard = null;
+		}
+
+		/// <summary>
+		/// Awards a coin each scoreToCoins points, as PetSort does.
+		/// </summary>
+		private void addScore()
+		{
+			actualScore += 1;
+			_scoreNumber.text = actualScore.ToString();
+			if (((actualScore - earnedCoins * scoreToCoins) / scoreToCoins) == 1)
+			{
+				earnedCoins += 1;
+				_coinsNumber.text = earnedCoins.ToString();
 			}
 		}
 
@@ -123,6 +271,7 @@ namespace BRADADEX.MemoPet
 			_earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
 			_VideoAvailable.SetActive(false);
 			gameOver = true;
+			ClearBoard();
 
 			// Reads the stored best again before comparing so a higher saved value is kept.
 			bestScore = PlayerPrefs.GetInt("MemoPetBest", 0);
@@ -165,12 +314,24 @@ namespace BRADADEX.MemoPet
 				actualScore = 0;
 				earnedCoins = 0;
 			}
+			_scoreNumber.text = actualScore.ToString();
+			_coinsNumber.text = earnedCoins.ToString();
 			actualTime = maxTime;
 			timeRun = true;
+			Deal();
 		}
 
+		/// <summary>
+		/// One Escape reaches both the round and the pause menu: only the first of them toggles in a
+		/// frame.
+		/// </summary>
 		public void onPause()
 		{
+			if (pauseFrame == Time.frameCount)
+			{
+				return;
+			}
+			pauseFrame = Time.frameCount;
 			if (!paused)
 			{
 				paused = true;
