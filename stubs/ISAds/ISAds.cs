@@ -1,10 +1,12 @@
 // Stand-in for the Android ad SDK com.norrirex.ISAds: written for this build, not its maker's code.
 // Registered with AndroidJavaClass.Register("com.norrirex.ISAds", new ISAds()), it answers each
-// CallStatic of BxAds. An ad asked for is always ready: it is shown at once and closed, and the
-// closing comes back on the next frame as the SDK's message to the "BxAds" object. The opening ad
-// shows once a launch. No banner shows; server properties answer with the default given; texts come
-// from the game's own tables (DefaultTexts) for the application language, kept in PlayerPrefs under
-// "defaultLanguage". Notifications, achievements, scores, shares and the rest are recorded and logged.
+// CallStatic of BxAds. Whether a get-coins or a rewarded ad is ready is the ad network's state, kept
+// in getCoinsReady and rewardedReady (ready unless the host sets them). An ad asked for is shown at
+// once and closed, and the closing comes back on the next frame as the SDK's message to the "BxAds"
+// object. The opening ad shows once a launch. No banner shows; server properties answer with the
+// default given; texts come from the game's own tables (DefaultTexts) for the application language,
+// kept in PlayerPrefs under "defaultLanguage". Notifications, achievements, scores, shares and the
+// rest are recorded and logged.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -25,6 +27,8 @@ public class ISAds
 	public readonly List<string> calls = new List<string>();
 	public readonly List<Notification> notifications = new List<Notification>();
 	public bool notificationsActive = true;
+	/// <summary>Whether the ad network has a get-coins ad and a rewarded ad ready: set by the host.</summary>
+	public bool getCoinsReady = true, rewardedReady = true;
 
 	void Record(string method, params object[] args)
 	{
@@ -117,7 +121,7 @@ public class ISAds
 		Send(objectName, method, "true");
 	}
 
-	public bool IsGetCoinsAvailable() { return true; }
+	public bool IsGetCoinsAvailable() { return getCoinsReady; }
 
 	public void ShowGetCoinsAd()
 	{
@@ -131,7 +135,7 @@ public class ISAds
 		_adReward = reward;
 	}
 
-	public bool IsRewardedAdAvailableToShow() { return true; }
+	public bool IsRewardedAdAvailableToShow() { return rewardedReady; }
 
 	public void ShowRewardedAd()
 	{

@@ -1,11 +1,16 @@
 // Stand-in for the Unity engine's Animator and AnimationCurve: written for this build, not Unity's
-// code. The animator plays nothing: it remembers the state last played.
+// code. The clips and the controller are engine data the sources don't hold: a state played lasts
+// one second of game time, then the animator is back in the controller's default state, as a
+// controller's transition takes it when a clip ends; the host sets that state (none by default).
 
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		[System.NonSerialized] string m_State = "";
+		/// <summary>The controller's default state: set by the host, as the controller asset would.</summary>
+		public string defaultState = "";
+		[System.NonSerialized] string m_State;
+		[System.NonSerialized] float m_PlayedAt;
 
 		public void Play(string stateName)
 		{
@@ -15,11 +20,12 @@ namespace UnityEngine
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
 			m_State = stateName;
+			m_PlayedAt = Time.time;
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo(m_State);
+			return new AnimatorStateInfo(m_State != null && Time.time - m_PlayedAt < 1f ? m_State : defaultState);
 		}
 
 		public void SetTrigger(string name)

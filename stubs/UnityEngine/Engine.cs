@@ -138,7 +138,7 @@ namespace UnityEngine
 					Run(mb, "Start", null);
 				}
 			foreach (MonoBehaviour mb in live)
-				if (Alive(mb) && mb.m_Started && mb.isActiveAndEnabled)
+				if (Alive(mb) && mb.m_Started && mb.isActiveAndEnabled && Time.s_FixedStep)
 					Call(mb, "FixedUpdate");
 			MouseMessages();
 			foreach (MonoBehaviour mb in live)
@@ -315,7 +315,7 @@ namespace UnityEngine
 					foreach (Component c in g.m_Components.ToArray())
 						DestroyComponent(c, g.activeInHierarchy);
 				if (go.transform.m_Parent != null)
-					go.transform.m_Parent.m_Children.Remove(go.transform);
+					go.transform.m_Parent.m_Children.RemoveAll(t => ReferenceEquals(t, go.transform));
 				go.transform.m_Parent = null;
 				foreach (GameObject g in tree)
 				{

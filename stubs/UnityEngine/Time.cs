@@ -1,10 +1,14 @@
 // Stand-in for the Unity engine's Time: written for this build, not Unity's code.
-// The frame loop of Engine advances it; timeScale scales deltaTime and time.
+// The frame loop of Engine advances it; timeScale scales deltaTime and time. A frame runs one fixed
+// step once fixedDeltaTime of scaled time has passed since the last, so none while time stands still.
 namespace UnityEngine
 {
 	public static class Time
 	{
 		static float s_TimeScale = 1f;
+		static float s_SinceFixedStep;
+		/// <summary>Whether this frame runs FixedUpdate.</summary>
+		internal static bool s_FixedStep;
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
@@ -32,6 +36,10 @@ namespace UnityEngine
 			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 			frameCount++;
+			s_SinceFixedStep += deltaTime;
+			s_FixedStep = s_SinceFixedStep >= fixedDeltaTime;
+			if (s_FixedStep)
+				s_SinceFixedStep = 0f;
 		}
 
 		internal static void LevelLoaded()
@@ -45,6 +53,7 @@ namespace UnityEngine
 			time = deltaTime = unscaledTime = unscaledDeltaTime = smoothDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
 			frameCount = 0;
 			fixedDeltaTime = 0.02f;
+			s_SinceFixedStep = 0f;
 		}
 	}
 }

@@ -184,7 +184,8 @@ public class Minigames2Tests : EngineTest
 		Set(manager, "_Pet", pet);
 		Set(manager, "cameramovement", scroll);
 		Set(manager, "_spawnerPrefab", spawner);
-		Set(Hud<PTInGameHud>(manager), "_manager", manager);
+		PTInGameHud hud = Hud<PTInGameHud>(manager);
+		Set(hud, "_manager", manager);
 		PTMenu menu = Scene<PTMenu>("Menu");
 		Set(menu, "_manager", manager);
 		Set(menu, "Length", 30);
@@ -194,6 +195,14 @@ public class Minigames2Tests : EngineTest
 		Engine.Run(10);
 		Assert.True(camera.transform.position.y < 0f);
 		Assert.True(cloud.transform.position.y > 0f);
+		GameObject pause = Button(hud, "btn_pause"), resume = Button(menu, "btn_resume");
+		pause.transform.position = new Vector3(3f, -4f, 0f);
+		resume.transform.position = new Vector3(-3f, -4f, 0f);
+		Press(Camera.main, pause, TouchPhase.Ended);
+		float paused = camera.transform.position.y;
+		Engine.Run(10);
+		Assert.Equal(paused, camera.transform.position.y);
+		Press(Camera.main, resume, TouchPhase.Ended);
 		ObstaclePT[] obstacles = Object.FindObjectsOfType<ObstaclePT>();
 		Assert.Equal(4, obstacles.Length);
 		for (int i = 0; i < 3; i++)

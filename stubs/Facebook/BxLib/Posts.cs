@@ -1,5 +1,6 @@
 // Stand-in for BxLib's Facebook feed posts and Open Graph stories: written for this build, not
-// BxLib's code. Publishing adds the post to Facebook.Service.Published and answers success at once.
+// BxLib's code. Publishing adds the post to Facebook.Service.Published and answers success at once;
+// a story keeps the user, action and data it was published with.
 using System;
 using System.Collections.Generic;
 using Facebook;
@@ -22,8 +23,15 @@ namespace BxLib.Facebook
 
 	public class OGStory
 	{
+		public string userId;
+		public string action;
+		public Dictionary<string, string> data;
+
 		public void Publish(string userId, string appNamespace, string action, Dictionary<string, string> data, Action<OGStory, bool> callback)
 		{
+			this.userId = userId;
+			this.action = action;
+			this.data = data;
 			Service.Published.Add(this);
 			callback(this, true);
 		}
