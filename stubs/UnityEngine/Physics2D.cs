@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's 2D physics: written for this build, not Unity's code.
-// Raycasts hit-test box and circle colliders; nothing is simulated, and collisions and triggers
+// Raycasts hit-test box and circle colliders, the nearest first and, at the same distance, the one
+// nearest the camera (the least z); nothing is simulated, and collisions and triggers
 // reach scripts only when a host or test sends them (Engine.Touch).
 using System;
 using System.Collections.Generic;
@@ -42,7 +43,7 @@ namespace UnityEngine
 				if (c.Cast(origin, dir, distance, out t))
 					hits.Add(new RaycastHit2D { collider = c, distance = t });
 			}
-			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+			hits.Sort((a, b) => a.distance != b.distance ? a.distance.CompareTo(b.distance) : a.collider.transform.position.z.CompareTo(b.collider.transform.position.z));
 			return hits.ToArray();
 		}
 	}

@@ -1,97 +1,49 @@
 using BxLib.BxAds;
-using Market;
 using UnityEngine;
 using Xunit;
 
 public class AdsTests : EngineTest
 {
 	[Fact]
-	public void RewardedAdCreditsTheCoinsWhenTheAdCloses()
+	public void WithNoGetCoinsAdTheHudStoreButtonOffersARewardedAdThatCreditsTheCoins()
 	{
-		ISAds ads = StartAds();
-		MyStore store = Store();
-		Camera cam = Home();
-		popupRewardedAd popup = new GameObject("popupRewardedAd").AddComponent<popupRewardedAd>();
-		GameObject yes = Button(popup, "btn_yes", 0f);
-		Set(popup, "_AdsAvailable", new GameObject("AdsAvailable"));
-		Set(popup, "_AdsUnavailable", new GameObject("AdsUnavailable"));
-		Set(popup, "tx_coins", new GameObject("Coins").AddComponent<TextMesh>());
-		GameObject received = Engine.Prefab("PopupRewardedAdReseived");
-		PopupRewardedAdReseived receivedPopup = received.AddComponent<PopupRewardedAdReseived>();
-		GameObject gold = Engine.Prefab("Gold");
-		gold.transform.parent = received.transform;
-		Set(receivedPopup, "_gold", gold.AddComponent<TextMesh>());
-		Set(popup, "RewardedAdsRecived", received);
-		Engine.Frame();
-
-		Tap(cam, yes);
+		ISAds ads = Home();
+		ads.getCoinsReady = false;
+		GuiHud hud = Object.FindObjectOfType<GuiHud>();
+		Assert.True(Engine.RunUntil(() => Get<GameObject>(hud, "btn_plus").activeSelf));
+		Tap(Camera.main, Get<GameObject>(hud, "btn_store"));
+		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<popupRewardedAd>(), "btn_yes"));
 		Engine.Run(2);
-		Assert.Equal(500f, store.getCoins().Stock);
+		Assert.Equal(600f, MyStore.Instance.getCoins().Stock);
 		Assert.Contains("SetAdReward 500", ads.calls);
 		Assert.Null(Object.FindObjectOfType<popupRewardedAd>());
-		Assert.Equal("500", Object.FindObjectOfType<PopupRewardedAdReseived>().GetComponentInChildren<TextMesh>().text);
+		Assert.Equal("500", Get<TextMesh>(Object.FindObjectOfType<PopupRewardedAdReseived>(), "_gold").text);
 		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
-	public void EscapeOpensTheQuitPopupAndTheGameQuitsWhenTheExitAdCloses()
+	public void PauseSchedulesRemindersFromTheStatsAndEscapeQuitsWhenTheExitAdCloses()
 	{
-		ISAds ads = StartAds();
-		Store();
-		Camera cam = Home();
-		Configuration.Instance.setShowQuit(false);
-		PrefabsList prefabs = Object.FindObjectOfType<VirtualPetGame>().getPrefablist();
-		GameObject background = new GameObject("Background");
-		Background art = background.AddComponent<Background>();
-		Set(art, "_backgroundType", (eBackground)4);
-		Set(art, "_sprite", background.AddComponent<SpriteRenderer>());
-		Set(prefabs, "Backgrounds", new[] { background });
-		Engine.Resources["PotasPrefabs"] = prefabs.gameObject;
-		Engine.Resources["BackgroundsPrefabs"] = prefabs.gameObject;
-		GameObject quit = Engine.Prefab("PopupQuit");
-		PopupQuit quitPopup = quit.AddComponent<PopupQuit>();
-		GameObject close = Engine.Prefab("btn_close");
-		close.AddComponent<BoxCollider2D>();
-		close.transform.parent = quit.transform;
-		Set(quitPopup, "btn_close", close);
-		Set(prefabs, "_PopupQuit", quit);
-		PlayerPrefs.SetInt("LabTuto", 1);
-		Lab lab = new GameObject("Lab").AddComponent<Lab>();
-		Set(lab, "_potsPosition", lab.transform);
-		Set(lab, "_Tutorial", new GameObject("Tutorial"));
-		Set(lab, "_background", lab.gameObject.AddComponent<SpriteRenderer>());
-		Engine.Frame();
-
-		Engine.PressKey(KeyCode.Escape);
-		Engine.Run(2);
-		PopupQuit open = Object.FindObjectOfType<PopupQuit>();
-		Assert.NotNull(open);
-		Assert.True(Configuration.Instance.getShowQuit());
-		Tap(cam, open.transform.GetChild(0).gameObject);
-		Engine.Frame();
-		Assert.Contains("OnExit", ads.calls);
-		Assert.True(Engine.QuitRequested);
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void PauseAndQuitScheduleRemindersFromTheStats()
-	{
-		ISAds ads = StartAds();
-		Store();
-		new GameObject("Game", typeof(AudioSource)).AddComponent<VirtualPetGame>();
+		PlayerPrefs.SetInt("Room", (int)eScene.bedroom);
+		PlayerPrefs.SetInt("BedTuto", 1);
 		PlayerPrefs.SetFloat("Hungry", 0.5f);
 		PlayerPrefs.SetFloat("Health", 0.25f);
 		PlayerPrefs.SetFloat("Fun", 1f);
 		PlayerPrefs.SetFloat("Energy", 0.2f);
-		Configuration.Instance.setPetState(ePetState.Idle);
-		Engine.Frame();
-
+		ISAds ads = Home();
 		Engine.Pause(true);
 		Assert.Equal(new[] { "Hungry 12000 1 Your Pet is hungry!", "Health 22500 2 Your Pet is sick!", "Fun 51000 3 Your Pet is bored!", "Energy 10200 4 Your Pet is tired!" }, Reminders(ads));
-		Configuration.Instance.setPetState(ePetState.Sleep);
-		Application.Quit();
+
+		Tap(Camera.main, Object.FindObjectOfType<Lamp>().gameObject);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(2);
+		Assert.True(Configuration.Instance.getShowQuit());
+		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<PopupQuit>(), "btn_close"));
+		Engine.Frame();
+		Assert.Contains("OnExit", ads.calls);
+		Assert.True(Engine.QuitRequested);
 		Assert.Equal(new[] { "Hungry 12000 1 Your Pet is hungry!", "Health 22500 2 Your Pet is sick!", "Fun 51000 3 Your Pet is bored!" }, Reminders(ads));
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -190,23 +142,6 @@ public class AdsTests : EngineTest
 		AndroidJavaClass.Register("com.norrirex.ISAds", ads);
 		new GameObject("BxAds").AddComponent<BxAds>();
 		return ads;
-	}
-
-	private static MyStore Store()
-	{
-		MyStore store = new GameObject("Store").AddComponent<MyStore>();
-		Set(store, "currencies", new[] { new Currency("coin", 0f, "Coins") });
-		return store;
-	}
-
-	/// <summary>The pet's game with its prefabs, the kitchen as the current room and the main camera.</summary>
-	private static Camera Home()
-	{
-		VirtualPetGame game = new GameObject("Game", typeof(AudioSource)).AddComponent<VirtualPetGame>();
-		game.setPrefabs(new GameObject("Prefabs").AddComponent<PrefabsList>());
-		new GameObject("Kitchen").AddComponent<Kitchen>().enabled = false;
-		Configuration.Instance.setScene(eScene.kitchen);
-		return new GameObject("Main Camera").AddComponent<Camera>();
 	}
 
 	private static string[] Reminders(ISAds ads)

@@ -1,61 +1,47 @@
-using BxLib.BxAds;
-using Market;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class IapTests : EngineTest
 {
 	[Fact]
 	public void CoinStoreSellsPacksUnlockAllAndRemoveAdsOnlyWhenTheBillingSaysPaid()
 	{
+		// A launch of a build that sells in-app: the HUD's store button opens the coin store.
+		PlayerPrefs.SetInt("Room", (int)eScene.kitchen);
+		PlayerPrefs.SetInt("KitTuto", 1);
 		ISAds ads = new ISAds();
 		AndroidJavaClass.Register("com.norrirex.ISAds", ads);
-		new GameObject("BxAds").AddComponent<BxAds>();
-		MyStore store = new GameObject("Store").AddComponent<MyStore>();
-		MyStore.ProductIap pack = new MyStore.ProductIap("pack1", "coins.2000", "Pack", "", 0f);
-		MyStore.ProductIap unlockAll = new MyStore.ProductIap("unlockall", "unlock.all", "Unlock all", "", 0f);
-		MyStore.ProductIap removeAds = new MyStore.ProductIap("removeads", "remove.ads", "Remove ads", "", 0f);
-		MyStore.ProductBalls ball = new MyStore.ProductBalls("ball", "", "Ball", "", 0f);
-		Set(store, "m_productIap", new[] { pack, unlockAll, removeAds });
-		Set(store, "m_balls", new[] { ball });
-		Set(store, "currencies", new[] { new Currency("coin", 100f, "Coins") });
-		new GameObject("Game", typeof(AudioSource)).AddComponent<VirtualPetGame>();
-		GuiHud hud = new GameObject("Hud").AddComponent<GuiHud>();
-		hud.enabled = false;
-		Set(hud, "BannerObjects", new GameObject("Banner"));
-		Set(hud, "ButtonsPhoto", new GameObject("Photo"));
-		new GameObject("Kitchen").AddComponent<Kitchen>().enabled = false;
-		Configuration.Instance.setScene(eScene.kitchen);
-		Camera cam = new GameObject("Main Camera").AddComponent<Camera>();
-		new GameObject("Store Camera").AddComponent<Camera>();
-		StoreIap storeIap = new GameObject("StoreIap").AddComponent<StoreIap>();
-		GameObject packButton = Button(storeIap, "btn_packOne", -2f);
-		GameObject unlockButton = Button(storeIap, "btn_unlockall", 0f);
-		GameObject removeButton = Button(storeIap, "btn_removeads", 2f);
-		Set(storeIap, "text_removeads", new GameObject("RemoveAdsText"));
-		Engine.Frame();
+		Set(HomeScene.Load(), "_StoreInap", true);
+		Engine.Run(3);
+		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<GuiHud>(), "btn_store"));
+		Engine.Run(2);
+		StoreIap store = Object.FindObjectOfType<StoreIap>();
+		GameObject packButton = Get<GameObject>(store, "btn_packOne"), unlockButton = Get<GameObject>(store, "btn_unlockall"), removeButton = Get<GameObject>(store, "btn_removeads");
+		Market.Product pack = MyStore.Instance.FindProduct("pack1"), unlockAll = MyStore.Instance.FindProduct("unlockall"), removeAds = MyStore.Instance.FindProduct("removeads");
+		MyStore.ProductBalls ball = MyStore.Instance.getBalls(eBalls.Ball2);
 
-		Tap(cam, packButton);
-		Tap(cam, unlockButton);
-		Tap(cam, removeButton);
-		Assert.Equal(100f, store.getCoins().Stock);
+		Tap(Camera.main, packButton);
+		Tap(Camera.main, unlockButton);
+		Tap(Camera.main, removeButton);
+		Assert.Equal(100f, MyStore.Instance.getCoins().Stock);
 		Assert.Equal(0f, pack.Quantity + unlockAll.Quantity + removeAds.Quantity + ball.Quantity);
 		Assert.DoesNotContain("SetAdsEnabled False", ads.calls);
 
-		OnePF.Billing.PayNext("coins.2000");
-		Tap(cam, packButton);
-		Assert.Equal(2100f, store.getCoins().Stock);
+		OnePF.Billing.PayNext("coins.pack1");
+		Tap(Camera.main, packButton);
+		Assert.Equal(2100f, MyStore.Instance.getCoins().Stock);
 		Assert.Equal(1f, pack.Quantity);
 
 		ads.calls.Clear();
 		OnePF.Billing.PayNext("remove.ads");
-		Tap(cam, removeButton);
-		Assert.True(store.haveRemoveAds());
+		Tap(Camera.main, removeButton);
+		Assert.True(MyStore.Instance.haveRemoveAds());
 		Assert.Contains("SetAdsEnabled False", ads.calls);
 		Assert.False(removeButton.activeSelf);
 
 		OnePF.Billing.PayNext("unlock.all");
-		Tap(cam, unlockButton);
+		Tap(Camera.main, unlockButton);
 		Assert.Equal(1f, ball.Quantity);
 		Assert.False(unlockButton.activeSelf);
 		Assert.Empty(Engine.Errors);

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,8 @@ public class StartTests : EngineTest
 	[Fact]
 	public void StartTheGame()
 	{
-		NewProcess();
+		AndroidJavaClass.Register("com.norrirex.ISAds", new ISAds());
+		HomeScene.Load();
 		Engine.Frame();
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstEntry"));
 		Assert.Null(UnityEngine.Object.FindObjectOfType<VirtualPet>());
@@ -42,7 +42,7 @@ public class StartTests : EngineTest
 		PlayerPrefs.SetFloat("Fun", 0.5f);
 		PlayerPrefs.SetFloat("Fat", 0.1f);
 		PlayerPrefs.SetString("DateTimeHungry", DateTime.Now.AddHours(-1).ToString());
-		ISAds ads = Launch();
+		ISAds ads = Home();
 		// An hour is 15 periods of 240 s: hunger falls by 0.15, the saved fat going first; fun,
 		// saved just now, stays.
 		Assert.Equal(0f, Configuration.Instance.getFat(), 2);
@@ -57,23 +57,11 @@ public class StartTests : EngineTest
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopupLevelUp>());
 		Assert.Contains("UnlockIncrementalAchievement INCREMENTAL_ACHIEVEMENT_ID_UP_TO_LVL 1", ads.calls);
-	}
 
-	/// <summary>A new process (a fresh Configuration, the ad SDK) loads the home scene.</summary>
-	private static ISAds NewProcess()
-	{
-		typeof(Configuration).GetField("g_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		ISAds ads = new ISAds();
-		AndroidJavaClass.Register("com.norrirex.ISAds", ads);
-		HomeScene.Load();
-		return ads;
-	}
-
-	private static ISAds Launch()
-	{
-		ISAds ads = NewProcess();
-		Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<VirtualPet>() != null);
-		Engine.Frame();
-		return ads;
+		// A tap on the pet makes it laugh; the mood comes back when the laugh ends.
+		Click(UnityEngine.Object.FindObjectOfType<VirtualPet>().gameObject);
+		Assert.Equal(ePetState.Happy, Configuration.Instance.getPetState());
+		Engine.Run(40);
+		Assert.Equal(ePetState.Idle, Configuration.Instance.getPetState());
 	}
 }
