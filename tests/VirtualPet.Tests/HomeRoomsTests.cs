@@ -215,23 +215,4 @@ public class HomeRoomsTests : EngineTest
 	{
 		return Assert.Single(room.GetComponentsInChildren<T>());
 	}
-
-	static Vector2 OnScreen(GameObject go)
-	{
-		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
-		return new Vector2(p.x, p.y);
-	}
-
-	/// <summary>The mouse pressed on the object, held over the target for some frames and released
-	/// there.</summary>
-	static void Drag(GameObject go, GameObject target, int frames = 1)
-	{
-		Engine.SetMouse(OnScreen(go), true);
-		Engine.Frame();
-		Vector2 over = OnScreen(target);
-		Engine.SetMouse(over, true);
-		Engine.Run(frames);
-		Engine.SetMouse(over, false);
-		Engine.Frame();
-	}
 }

@@ -48,33 +48,42 @@ public class RoomsTests : EngineTest
 	{
 		PlayerPrefs.SetInt("Room", (int)eScene.playroom);
 		PlayerPrefs.SetInt("PlayTuto", 1);
+		PlayerPrefs.SetFloat("Fun", 0.5f);
+		PlayerPrefs.SetFloat("Energy", 0.05f);
 		Home();
 		Ball ball = Object.FindObjectOfType<Ball>();
-		Configuration.Instance.setFun(0.5f);
 		Press(Camera.main, ball.gameObject, TouchPhase.Began);
 		Assert.True(ball.GetComponent<SpringJoint2D>().enabled);
 		Press(Camera.main, ball.gameObject, TouchPhase.Ended);
 		Engine.Touch(ball.gameObject, "OnCollisionEnter2D", new Collision2D(null));
 		Assert.Equal(0.56f, Configuration.Instance.getFun(), 3);
 
-		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<Playroom>(), "btn_minigamesMenu"));
-		Engine.Run(2);
-		MinigamesGUI menu = Object.FindObjectOfType<MinigamesGUI>();
-		btn_minigames memotest = Array.Find(Object.FindObjectsOfType<btn_minigames>(), b => b.getMinigame() == eGames.Memotest);
-		GameObject play = Get<GameObject>(memotest, "BtnCollider");
-		GameObject popup = Get<GameObject>(menu, "_popupEnergy");
-		Configuration.Instance.setEnergy(0.05f);
+		// Too tired to play: the energy popup.
+		GameObject play = Memotest();
+		GameObject popup = Get<GameObject>(Object.FindObjectOfType<MinigamesGUI>(), "_popupEnergy");
 		Tap(Camera.main, play);
 		Assert.True(popup.activeSelf);
 		Tap(Camera.main, Get<GameObject>(popup.GetComponent<PopupEnergy>(), "BtnCollider"));
 		Assert.False(popup.activeSelf);
 		Assert.Equal("", Application.loadedLevelName);
 
-		Configuration.Instance.setEnergy(0.8f);
-		Tap(Camera.main, play);
+		// Rested, on a later launch: the minigame's scene.
+		Application.Quit();
+		Restart();
+		PlayerPrefs.SetFloat("Energy", 0.8f);
+		Home();
+		Tap(Camera.main, Memotest());
 		Assert.Equal("MemoPet", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstEntry"));
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+
+	/// <summary>The playroom's minigames menu opened, and its Memotest button.</summary>
+	static GameObject Memotest()
+	{
+		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<Playroom>(), "btn_minigamesMenu"));
+		Engine.Run(2);
+		return Get<GameObject>(Array.Find(Object.FindObjectsOfType<btn_minigames>(), b => b.getMinigame() == eGames.Memotest), "BtnCollider");
 	}
 
 	static eScene RoomOf(HandlerScene rooms)

@@ -42,7 +42,11 @@ public class StartTests : EngineTest
 		PlayerPrefs.SetFloat("Fun", 0.5f);
 		PlayerPrefs.SetFloat("Fat", 0.1f);
 		PlayerPrefs.SetString("DateTimeHungry", DateTime.Now.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("exp", 80);
+		PlayerPrefs.SetInt("Room", (int)eScene.kitchen);
+		PlayerPrefs.SetInt("KitTuto", 1);
 		ISAds ads = Home();
+		VirtualPet pet = UnityEngine.Object.FindObjectOfType<VirtualPet>();
 		// An hour is 15 periods of 240 s: hunger falls by 0.15, the saved fat going first; fun,
 		// saved just now, stays.
 		Assert.Equal(0f, Configuration.Instance.getFat(), 2);
@@ -50,16 +54,18 @@ public class StartTests : EngineTest
 		Assert.Equal(0.5f, Configuration.Instance.getFun(), 2);
 		Assert.Equal(ePetState.Hungry, Configuration.Instance.getPetState());
 
-		Configuration.Instance.addHungry(0.75f);
-		Configuration.Instance.addFun(0.3f);
+		// Fed, the pet is no longer hungry, and the food's 40 points of experience raise its level.
+		Drag(UnityEngine.Object.FindObjectOfType<Food>().gameObject, pet.gameObject);
 		Engine.Frame();
+		Assert.Equal(0.55f, Configuration.Instance.getHungry(), 2);
 		Assert.Equal(ePetState.Idle, Configuration.Instance.getPetState());
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopupLevelUp>());
 		Assert.Contains("UnlockIncrementalAchievement INCREMENTAL_ACHIEVEMENT_ID_UP_TO_LVL 1", ads.calls);
 
 		// A tap on the pet makes it laugh; the mood comes back when the laugh ends.
-		Click(UnityEngine.Object.FindObjectOfType<VirtualPet>().gameObject);
+		Engine.Run(30);
+		Click(pet.gameObject);
 		Assert.Equal(ePetState.Happy, Configuration.Instance.getPetState());
 		Engine.Run(40);
 		Assert.Equal(ePetState.Idle, Configuration.Instance.getPetState());
