@@ -109,7 +109,7 @@ namespace UnityEngine
 
 		public static void SetTouches(params Touch[] touches)
 		{
-			Input.s_Touches = touches;
+			Input.SetTouches(touches);
 		}
 
 		public static void PressKey(KeyCode key)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Input: written for this build, not Unity's code.
-// A host or a test sets the input of the next frame through Engine; presses last one frame.
+// A host or a test sets the input of the next frame through Engine; presses last one frame, and
+// the first touch is also the mouse while no mouse is set.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,6 +13,7 @@ namespace UnityEngine
 		internal static Vector3 s_Acceleration;
 		static Vector3 s_MousePosition;
 		static bool s_MouseHeld, s_MouseDown, s_MouseUp;
+		static bool s_MouseFromTouch;
 
 		public static bool multiTouchEnabled = true;
 
@@ -58,6 +60,23 @@ namespace UnityEngine
 
 		internal static void SetMouse(Vector3 position, bool held)
 		{
+			s_MouseFromTouch = false;
+			MoveMouse(position, held);
+		}
+
+		/// <summary>As Unity simulates the mouse with touches: while the host sets touches and no
+		/// mouse, the first touch is the mouse, down in its Began frame, up in its Ended or Canceled one.</summary>
+		internal static void SetTouches(Touch[] touches)
+		{
+			s_Touches = touches;
+			if (touches.Length == 0 || (s_MouseHeld && !s_MouseFromTouch))
+				return;
+			s_MouseFromTouch = true;
+			MoveMouse(touches[0].position, touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled);
+		}
+
+		static void MoveMouse(Vector3 position, bool held)
+		{
 			s_MousePosition = position;
 			if (held && !s_MouseHeld)
 				s_MouseDown = true;
@@ -79,7 +98,7 @@ namespace UnityEngine
 			s_Axes.Clear();
 			s_Acceleration = Vector3.zero;
 			s_MousePosition = Vector3.zero;
-			s_MouseHeld = false;
+			s_MouseHeld = s_MouseFromTouch = false;
 		}
 	}
 

@@ -14,6 +14,16 @@ public class RoomsTests : EngineTest
 		HandlerScene rooms = Object.FindObjectOfType<HandlerScene>();
 		GameObject next = Get<GameObject>(Object.FindObjectOfType<GuiHud>(), "btn_next");
 		Assert.Equal(eScene.hall, RoomOf(rooms));
+		// A finger on the pet makes it laugh, and a finger swipe after it still changes the room.
+		Tap(Camera.main, Object.FindObjectOfType<VirtualPet>().gameObject);
+		Assert.Equal(ePetState.Happy, Configuration.Instance.getPetState());
+		Engine.Run(40);
+		Swipe(200f, 400f);
+		Engine.Run(30);
+		Assert.Equal(eScene.kitchen, RoomOf(rooms));
+		Swipe(400f, 200f);
+		Engine.Run(30);
+		Assert.Equal(eScene.hall, RoomOf(rooms));
 		foreach (eScene room in new[] { eScene.kitchen, eScene.bathroom, eScene.lab, eScene.playroom, eScene.bedroom, eScene.hall })
 		{
 			Tap(Camera.main, next);
