@@ -71,6 +71,7 @@ public class GuiHud : MonoBehaviour {
 		btn_facebook.SetActive(false);
 		glow_facebook.SetActive(false);
 		_giftBox.SetActive(false);
+		giftListChanged(gifts2);
 		showButtonAddCoins();
 		// Runs after showButtonAddCoins, so btn_plus starts hidden even when that check just
 		// turned it on; the next 10 second refresh can show it again.

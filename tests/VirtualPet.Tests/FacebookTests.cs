@@ -25,6 +25,18 @@ public class FacebookTests : EngineTest
 		Engine.Run(30);
 		Tap(cam, Get<GameObject>(Object.FindObjectOfType<PopupLoginFacebook>(), "btn_loginFacebook"));
 		Assert.Equal(1f, hat.Quantity);
+		Assert.True(Get<GameObject>(hud, "btn_facebook").activeSelf);
+
+		// The game quit and launched again: the gifts still wait on the HUD.
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(2);
+		Tap(cam, Get<GameObject>(Object.FindObjectOfType<PopupQuit>(), "btn_close"));
+		Engine.Frame();
+		Assert.True(Engine.QuitRequested);
+		Restart();
+		Home();
+		cam = Camera.main;
+		hud = Object.FindObjectOfType<GuiHud>();
 		GameObject button = Get<GameObject>(hud, "btn_facebook");
 		Assert.True(button.activeSelf);
 
