@@ -19,7 +19,7 @@ public class FacebookTests : EngineTest
 		Service.UserId = "1";
 		Home();
 		Camera cam = Camera.main;
-		MyStore.ProductHat hat = Get<MyStore.ProductHat[]>(MyStore.Instance, "m_hat")[1];
+		MyStore.ProductHat hat = Get<MyStore.ProductHat[]>(MyStore.Instance, "m_hat").Last();
 		GuiHud hud = Object.FindObjectOfType<GuiHud>();
 		Tap(cam, Get<GameObject>(hud, "btn_next"));
 		Engine.Run(30);

@@ -79,6 +79,7 @@ public class HomeRoomsTests : EngineTest
 		Assert.True(Get<GameObject>(bedroom, "_LightOff").activeSelf);
 		Assert.False(Get<GameObject>(lamp, "_light").activeSelf);
 		Assert.True(Get<AudioSource>(lamp.GetComponent<LightController>(), "_audio").isPlaying);
+		Assert.True(Get<AudioSource>(Get<GameObject>(bedroom, "_LightOff").GetComponent<Ronquido>(), "_aud").gameObject.activeInHierarchy);
 		Assert.Empty(Engine.Errors);
 
 		Application.Quit();
@@ -94,6 +95,7 @@ public class HomeRoomsTests : EngineTest
 		Assert.NotEqual(ePetState.Sleep, Configuration.Instance.getPetState());
 		Assert.False(Get<GameObject>(bedroom, "_LightOff").activeSelf);
 		Assert.True(Get<GameObject>(lamp, "_light").activeSelf);
+		Assert.False(Get<AudioSource>(Get<GameObject>(bedroom, "_LightOff").GetComponent<Ronquido>(), "_aud").gameObject.activeInHierarchy);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -167,6 +169,7 @@ public class HomeRoomsTests : EngineTest
 		Assert.False(tutorial.activeSelf);
 
 		GuiHud hud = Object.FindObjectOfType<GuiHud>();
+		Assert.False(Get<GameObject>(hud, "menu_configuration").activeSelf);
 		Tap(Camera.main, Get<GameObject>(hud, "btn_configuration"));
 		ConfigurationMenu menu = Object.FindObjectOfType<ConfigurationMenu>();
 		Tap(Camera.main, Get<GameObject>(menu, "btn_soundOn"));

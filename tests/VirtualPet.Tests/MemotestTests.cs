@@ -48,7 +48,7 @@ public class MemotestTests : EngineTest
 		Material timeLine = Get<Material>(progress, "_TimeLine");
 		Engine.Run(1);
 
-		Tap(cam, Button(menu, "btn_play", -4f));
+		Tap(cam, Button(menu, "btn_play", -1f));
 		TokenManager[] cards = UnityEngine.Object.FindObjectsOfType<TokenManager>();
 		Assert.Equal(4, cards.Length);
 		TokenManager first = cards[0];
@@ -91,7 +91,7 @@ public class MemotestTests : EngineTest
 		Tap(cam, Button(menu, "_btnRewardedAd", 2f));
 		Engine.Run(1);
 		Assert.Equal("502", Get<TextMesh>(manager, "_GameOverEarnedCoins").text);
-		Tap(cam, Button(menu, "btn_home", 4f));
+		Tap(cam, Button(menu, "btn_home", 1f));
 		Assert.Equal("SceneIngame", Application.loadedLevelName);
 		Assert.Equal(502f, MyStore.Instance.getCoins().Stock);
 		Assert.Empty(Engine.Errors);

@@ -235,7 +235,7 @@ public class Minigames2Tests : EngineTest
 
 	static void Swipe(PSCard card, int direction)
 	{
-		Vector3 p = Camera.main.WorldToScreenPoint(card.transform.position);
+		Vector3 p = ScreenPoint(Camera.main, card.gameObject);
 		Engine.SetTouches(new Touch { position = p, phase = TouchPhase.Began });
 		Engine.Frame();
 		Engine.SetTouches(new Touch { position = p + new Vector3(direction == 1 ? -100f : 100f, 0f, 0f), phase = TouchPhase.Ended });

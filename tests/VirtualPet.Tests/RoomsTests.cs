@@ -69,7 +69,7 @@ public class RoomsTests : EngineTest
 		Assert.Equal(0.56f, Configuration.Instance.getFun(), 3);
 
 		// Too tired to play: the energy popup.
-		GameObject play = Memotest();
+		GameObject play = Minigame(eGames.Memotest);
 		GameObject popup = Get<GameObject>(Object.FindObjectOfType<MinigamesGUI>(), "_popupEnergy");
 		Tap(Camera.main, play);
 		Assert.True(popup.activeSelf);
@@ -77,23 +77,40 @@ public class RoomsTests : EngineTest
 		Assert.False(popup.activeSelf);
 		Assert.Equal("", Application.loadedLevelName);
 
-		// Rested, on a later launch: the minigame's scene.
-		Application.Quit();
-		Restart();
-		PlayerPrefs.SetFloat("Energy", 0.8f);
-		Home();
-		Tap(Camera.main, Memotest());
-		Assert.Equal("MemoPet", Application.loadedLevelName);
+		// Rested, on later launches: each minigame's button starts its scene; the lower rows are
+		// reached by scrolling the list up.
+		string[] scenes = { "FoodDrop", "MemoPet", "PetFall", "Simon", "PetSort", "PetSwim", "PetTumble" };
+		for (int i = 0; i < scenes.Length; i++)
+		{
+			Application.Quit();
+			Restart();
+			PlayerPrefs.SetFloat("Energy", 0.8f);
+			Home();
+			GameObject button = Minigame((eGames)i);
+			if (i >= 4)
+			{
+				float y = button.transform.position.y;
+				Engine.SetTouches(new Touch { position = new Vector2(240f, 160f), phase = TouchPhase.Began });
+				Engine.Frame();
+				Engine.SetTouches(new Touch { position = new Vector2(240f, 360f), phase = TouchPhase.Moved });
+				Engine.Frame();
+				Engine.SetTouches(new Touch { position = new Vector2(240f, 360f), phase = TouchPhase.Ended });
+				Engine.Frame();
+				Assert.Equal(y + 2f, button.transform.position.y, 3);
+			}
+			Tap(Camera.main, button);
+			Assert.Equal(scenes[i], Application.loadedLevelName);
+		}
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstEntry"));
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 	}
 
-	/// <summary>The playroom's minigames menu opened, and its Memotest button.</summary>
-	static GameObject Memotest()
+	/// <summary>The playroom's minigames menu opened, and the button of one of its minigames.</summary>
+	static GameObject Minigame(eGames game)
 	{
 		Tap(Camera.main, Get<GameObject>(Object.FindObjectOfType<Playroom>(), "btn_minigamesMenu"));
 		Engine.Run(2);
-		return Get<GameObject>(Array.Find(Object.FindObjectsOfType<btn_minigames>(), b => b.getMinigame() == eGames.Memotest), "BtnCollider");
+		return Get<GameObject>(Array.Find(Object.FindObjectsOfType<btn_minigames>(), b => b.getMinigame() == game), "BtnCollider");
 	}
 
 	static eScene RoomOf(HandlerScene rooms)

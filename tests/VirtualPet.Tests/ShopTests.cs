@@ -46,7 +46,7 @@ public class ShopTests : EngineTest
 		GeneralStore store = Object.FindObjectOfType<GeneralStore>();
 		Kitchen kitchen = Object.FindObjectOfType<Kitchen>();
 		MyStore.ProductLamps lamp = MyStore.Instance.getLamp(eLamps.Lamp2);
-		MyStore.ProductBackground wall = MyStore.Instance.getBackground(eBackground.Background5);
+		MyStore.ProductBackground wall = MyStore.Instance.getBackground(eBackground.Background2);
 		Tap(Category(eStoreCategory.Lamps));
 		Tap(Control<BuyButtonLamps>("_lampType", eLamps.Lamp2, "btn_buy"));
 		Assert.Equal(1f, lamp.Quantity);
@@ -55,12 +55,12 @@ public class ShopTests : EngineTest
 
 		Tap(Get<GameObject>(store, "btn_back"));
 		Tap(Category(eStoreCategory.Backgrounds));
-		Tap(Control<BuyButtonBackground>("_backgroundType", eBackground.Background5, "btn_buy"));
+		Tap(Control<BuyButtonBackground>("_backgroundType", eBackground.Background2, "btn_buy"));
 		Assert.Equal(1f, wall.Quantity);
-		Assert.Equal(300f, MyStore.Instance.getCoins().Stock);
-		Assert.Same(Art<Background>("Backgrounds", "Background5"), Get<SpriteRenderer>(kitchen, "_background").sprite);
-		Assert.Equal(eBackground.Background5, kitchen.getBackgroundEquipped());
-		Assert.True(Control<BuyButtonBackground>("_backgroundType", eBackground.Background5, "tick_equip").activeSelf);
+		Assert.Equal(600f, MyStore.Instance.getCoins().Stock);
+		Assert.Same(Art<Background>("Backgrounds", "Background2"), Get<SpriteRenderer>(kitchen, "_background").sprite);
+		Assert.Equal(eBackground.Background2, kitchen.getBackgroundEquipped());
+		Assert.True(Control<BuyButtonBackground>("_backgroundType", eBackground.Background2, "tick_equip").activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -90,6 +90,23 @@ public class ShopTests : EngineTest
 		Assert.True(shirt.Equipped);
 		Assert.Same(shirtArt, worn.sprite);
 		Assert.Equal(300f, MyStore.Instance.getCoins().Stock);
+
+		// A hat other than the first, bought and worn.
+		Tap(Get<GameObject>(wardrobe, "btn_back"));
+		Tap(Category(eStoreCategory.Hat));
+		Tap(Control<BuyButtonHat>("_hatType", eHat.Hat2, "btn_buy"));
+		Tap(Get<GameObject>(wardrobe, "_Buy"));
+		Assert.True(MyStore.Instance.getHat(eHat.Hat2).Equipped);
+		Assert.Same(Art<Hat>("Hats", "Hat2"), Get<Transform>(Object.FindObjectOfType<VirtualPet>(), "_hatPosition").GetComponent<SpriteRenderer>().sprite);
+
+		// Escape goes back to the categories, then closes the wardrobe, and nothing else.
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(2);
+		Assert.NotNull(Object.FindObjectOfType<InventoryClothes>());
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Run(2);
+		Assert.Null(Object.FindObjectOfType<InventoryClothes>());
+		Assert.Null(Object.FindObjectOfType<PopupQuit>());
 		Assert.Empty(Engine.Errors);
 	}
 
