@@ -58,12 +58,6 @@ namespace UnityEngine
 			return s_Axes.TryGetValue(axisName, out value) ? value : 0f;
 		}
 
-		internal static void SetMouse(Vector3 position, bool held)
-		{
-			s_MouseFromTouch = false;
-			MoveMouse(position, held);
-		}
-
 		/// <summary>As Unity simulates the mouse with touches: while the host sets touches and no
 		/// mouse, the first touch is the mouse, down in its Began frame, up in its Ended or Canceled one.</summary>
 		internal static void SetTouches(Touch[] touches)
@@ -71,12 +65,13 @@ namespace UnityEngine
 			s_Touches = touches;
 			if (touches.Length == 0 || (s_MouseHeld && !s_MouseFromTouch))
 				return;
+			SetMouse(touches[0].position, touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled);
 			s_MouseFromTouch = true;
-			MoveMouse(touches[0].position, touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled);
 		}
 
-		static void MoveMouse(Vector3 position, bool held)
+		internal static void SetMouse(Vector3 position, bool held)
 		{
+			s_MouseFromTouch = false;
 			s_MousePosition = position;
 			if (held && !s_MouseHeld)
 				s_MouseDown = true;
