@@ -119,9 +119,9 @@ public class CharacterController : MonoBehaviour
 
 		_blackSprite.SetActive(false);
 
-		// Glasses are never applied here, so the glasses slot keeps whatever sprite the scene
-		// holds.
+		// Each equipped item, glasses included, is applied to its slot.
 		createHair();
+		createGlasses();
 		createClothe();
 		createMoustache();
 		createCustom();
