@@ -62,8 +62,7 @@ public class Food : MonoBehaviour {
 			Vector3 touchPos = Input.mousePosition;
 			OnPointerMoved(touchPos);
 		}
-		// Release is handled on every mouse-up even when not dragging, which also consumes the Eat
-		// state set by any other drag.
+		// Release is passed on every mouse-up; only the food being dragged acts on it.
 		if (Input.GetMouseButtonUp(0)) {
 			Vector3 touchPos = Input.mousePosition;
 			OnPointerEnded(touchPos);
@@ -96,7 +95,7 @@ public class Food : MonoBehaviour {
 				RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 20);	
 				if(hit){
 					GameObject go = hit.transform.gameObject;
-					if(go.tag == "Food"){
+					if(go.tag == "Food" && go.transform.IsChildOf(transform)){
 						_moveFood = true;
 						_globitoCant.SetActive(false);
 						_ShadowFood.SetActive(false);
@@ -142,9 +141,8 @@ public class Food : MonoBehaviour {
 	}
 	
 	void OnPointerEnded(Vector3 pPosition){
-		if (_moveFood) {
-			Configuration.Instance.setCanDrag(true);
-		}
+		if (!_moveFood) return;
+		Configuration.Instance.setCanDrag(true);
 		_moveFood = false;
 		_firstHitPet = false;
 		transform.localPosition = _startPosition;

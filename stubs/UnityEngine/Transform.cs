@@ -123,6 +123,11 @@ namespace UnityEngine
 			}
 		}
 
+		public bool IsChildOf(Transform parent)
+		{
+			return this == parent || (m_Parent != null && m_Parent.IsChildOf(parent));
+		}
+
 		public Transform GetChild(int index)
 		{
 			return m_Children[index];
