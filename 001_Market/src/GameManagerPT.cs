@@ -89,9 +89,8 @@ public class GameManagerPT : MonoBehaviour,  BxLib.BxAds.IBXListener
         exp++;
         _scoreNumber.text = actualScore.ToString();
         // Awards a coin each time the score passes another multiple of scoreToCoins; with
-        // scoreToCoins 3, scores 3, 6 and 9 each give one coin, as long as only this method
-        // changes earnedCoins.
-        if ((actualScore - (earnedCoins * scoreToCoins)) / (scoreToCoins) == 1)
+        // scoreToCoins 3, scores 3, 6 and 9 each give one coin.
+        if (actualScore % scoreToCoins == 0)
         {
             earnedCoins++;
             _coinsNumber.text = earnedCoins.ToString();

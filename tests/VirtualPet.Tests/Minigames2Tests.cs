@@ -205,9 +205,10 @@ public class Minigames2Tests : EngineTest
 		Press(Camera.main, resume, TouchPhase.Ended);
 		ObstaclePT[] obstacles = Object.FindObjectsOfType<ObstaclePT>();
 		Assert.Equal(4, obstacles.Length);
+		// A coin picked up before the third obstacle keeps the score's coin.
+		Engine.Touch(obstacles[0].GetComponentInChildren<CoinPT>().gameObject, "OnTriggerEnter2D", body);
 		for (int i = 0; i < 3; i++)
 			Engine.Touch(obstacles[i].gameObject, "OnTriggerEnter2D", body);
-		Engine.Touch(obstacles[0].GetComponentInChildren<CoinPT>().gameObject, "OnTriggerEnter2D", body);
 		Assert.Equal(3, manager.getScore());
 
 		Engine.Touch(pet, "OnTriggerEnter2D", Get<GameObject[]>(obstacles[3], "leftStones")[0].GetComponent<Collider2D>());
