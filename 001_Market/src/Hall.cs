@@ -273,14 +273,14 @@ public class Hall : MonoBehaviour {
   void StartRecordSound() {
     if (!canPlay) {
       btn_microphone.GetComponent<Animator>().Play("MicOn");
-      _aud.clip = Microphone.Start("Built-in Microphone", false, 100, 44100);
+      _aud.clip = Microphone.Start(null, false, 100, 44100);
       canPlay = true;
     }
   }
 
   void StopRecordSound() {
     if (canPlay) {
-      Microphone.End("Built-in Microphone");
+      Microphone.End(null);
       btn_microphone.GetComponent<Animator>().Play("MicOff");
       // Playback is skipped when the Sound setting is 0, but recording still ends.
       int valueSound = PlayerPrefs.GetInt("Sound", 1);
