@@ -67,11 +67,11 @@ public class Mouth : MonoBehaviour {
             case ePetState.Sad:
                 if ( ! _animator.GetCurrentAnimatorStateInfo ( 0 ).IsName ( "come" ) ) {
                     if ( ! _animator.GetCurrentAnimatorStateInfo ( 0 ).IsName ( "come" ) ) {
-                        // Sad and Sick show the idle mouth here, while setMouth gives Sad the sad
-                        // mouth, so the start face can differ from the face after a later switch.
-                        _mouthIdle.SetActive(true);
+                        // Sad shows the sad mouth here, the same face that setMouth gives Sad
+                        // after a later switch.
+                        _mouthIdle.SetActive(false);
                         _mouthHappy.SetActive(false);
-                        _mouthSad.SetActive(false);
+                        _mouthSad.SetActive(true);
                         _mouthSleep.SetActive(false);
                         _mouthOpen.SetActive(false);
                         _mouthDisconforme.SetActive(false);
