@@ -69,8 +69,8 @@ public class PopupInviteTime : MonoBehaviour
 			_textMinutes.text = mins.ToString("D2");
 			_textSeconds.text = secs.ToString("D2");
 			// The int casts truncate toward zero, so in the final minute of overtime hour and mins
-			// both read 0 while secs turns negative. That is the moment the popup closes.
-			if (hour == 0 && mins == 0 && secs < 0)
+			// both read 0 while secs turns negative. The popup closes once any of them is negative.
+			if (hour < 0 || mins < 0 || secs < 0)
 			{
 				close();
 			}
