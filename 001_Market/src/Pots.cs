@@ -87,7 +87,7 @@ public class Pots : MonoBehaviour {
 				RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 20);	
 				if(hit){
 					GameObject go = hit.transform.gameObject;
-					if(go.tag == "Pot"){					
+					if(go.tag == "Pot" && hit.transform.IsChildOf(transform)){					
 						_movePot = true;
 						_globitoCant.SetActive(false);
 						OnPointerMoved(position);
@@ -129,6 +129,7 @@ public class Pots : MonoBehaviour {
 	}
 	
 	void OnPointerEnded(Vector3 pPosition){
+		bool wasMoving = _movePot;
 		if (_movePot) {
 			Configuration.Instance.setCanDrag(true);
 		}
@@ -138,7 +139,7 @@ public class Pots : MonoBehaviour {
 		_globitoCant.SetActive(true);
 
 		// Potions are never refused, unlike food: no fat or animation check.
-		if (Configuration.Instance.getPetState() == ePetState.Eat) {
+		if (wasMoving && Configuration.Instance.getPetState() == ePetState.Eat) {
 			_pet.sayDrinkPotion();
 			Configuration.Instance.setPreviousPetState();
 			_pet.GetComponent<Animator>().Play("depepa");
