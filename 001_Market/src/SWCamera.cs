@@ -42,10 +42,10 @@ public class SWCamera : MonoBehaviour
 
             // Lerp by Speed * fixedDeltaTime: e.g. Speed 5 at 0.02 s closes 10% of the gap per
             // step.
-            Vector3 targetPosition = Vector3.Lerp(transform.position, characterPosition, Speed * Time.fixedDeltaTime);
-            targetPosition.z = transform.position.z;
+            Vector3 targetPosition = Vector3.Lerp(transform.position - m_anchor, characterPosition, Speed * Time.fixedDeltaTime);
+            targetPosition.z = transform.position.z - m_anchor.z;
 
-            targetPosition.y = transform.position.y;
+            targetPosition.y = transform.position.y - m_anchor.y;
 
 
             // The anchor is added every step on top of the eased position, keeping a fixed offset
