@@ -109,7 +109,7 @@ public class Shower : MonoBehaviour {
 				if (rh) {
 					GameObject go = rh.transform.gameObject;
 
-					if (go.tag == "Shower") {
+					if (go.tag == "Shower" && rh.transform.IsChildOf(this.transform)) {
 
 						_moveShower = true;
 
