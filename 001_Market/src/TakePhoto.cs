@@ -157,7 +157,10 @@ public class TakePhoto : MonoBehaviour
 
 		// The buttons come back on after every release, although a shot started this frame hides
 		// them again in LateUpdate.
-		Invoke("startButton", 0.05f);
+		if(this.gameObject.activeSelf)
+		{
+			Invoke("startButton", 0.05f);
+		}
 		_onPress = false;
 		// Throws if no camera named "Store Camera" existed when Start ran.
 		_storeCamera.depth = 0;
