@@ -13,6 +13,8 @@ public static partial class HomeScene
 		Set(prefabs, "_popupSendGiftSuccess", Prefab<PopupsFacebookConfirm>("PopupSendGiftSuccess"));
 		Set(prefabs, "_popupSendGiftFailed", Prefab<PopupsFacebookConfirm>("PopupSendGiftFailed"));
 		Set(prefabs, "_popupTutorialSharePicture", Prefab<Tutorial>("PopupTutorialSharePicture"));
+		// The blocker shows only while a login or a post is pending.
+		Get<GameObject>(Get<GameObject>(prefabs, "_PopupFacebookSendGift").GetComponent<popupSendGift>(), "colliderBloquer").SetActive(false);
 		popupRewardedAd reward = Engine.Prefab("popupRewardedAd").AddComponent<popupRewardedAd>();
 		Set(reward, "RewardedAdsRecived", Prefab<PopupRewardedAdReseived>("PopupRewardedAdReseived"));
 		Blank(reward);

@@ -57,7 +57,7 @@ public class popupSendGift : MonoBehaviour {
 	void leerTouch()
 	{
 		// Android back button click support
-		if (Input.GetKeyDown(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape) && !colliderBloquer.activeSelf)
 		{
 			closeInventory();
 		}
