@@ -151,7 +151,7 @@ namespace BxLib.BxAds
 		{
 			#if UNITY_IOS
 			BxadsIOSPlugin.BxAdsOnCustomEvent();
-			#else
+			#elif UNITY_ANDROID
 			AndroidJavaObject camFrag = new AndroidJavaClass("com.norrirex.ISAds");
 			camFrag.CallStatic("OnCustomEvent");
 			#endif    
