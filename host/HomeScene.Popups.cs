@@ -14,7 +14,11 @@ public static partial class HomeScene
 		Set(prefabs, "_popupSendGiftFailed", Prefab<PopupsFacebookConfirm>("PopupSendGiftFailed"));
 		Set(prefabs, "_popupTutorialSharePicture", Prefab<Tutorial>("PopupTutorialSharePicture"));
 		// The blocker shows only while a login or a post is pending.
-		Get<GameObject>(Get<GameObject>(prefabs, "_PopupFacebookSendGift").GetComponent<popupSendGift>(), "colliderBloquer").SetActive(false);
+		foreach (string popup in new string[] { "_PopupFacebookLogin", "_PopupFacebookSharePhoto", "_PopupFacebookSendGift", "_PopupFacebookInviteFriends", "_PopupLevelUP" })
+		{
+			GameObject prefab = Get<GameObject>(prefabs, popup);
+			Get<GameObject>(prefab.GetComponent<MonoBehaviour>(), "colliderBloquer").SetActive(false);
+		}
 		popupRewardedAd reward = Engine.Prefab("popupRewardedAd").AddComponent<popupRewardedAd>();
 		Set(reward, "RewardedAdsRecived", Prefab<PopupRewardedAdReseived>("PopupRewardedAdReseived"));
 		Blank(reward);

@@ -98,7 +98,7 @@ public class PopupInviteFriends : MonoBehaviour {
 
     private void leerTouch()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !colliderBloquer.activeSelf)
         {
             closeInventory();
         }

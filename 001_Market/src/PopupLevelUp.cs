@@ -73,7 +73,7 @@ public class PopupLevelUp : MonoBehaviour {
 	}
 
 	void leerTouch(){
-		if (Input.GetKeyDown (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape) && !colliderBloquer.activeSelf)
 			closeInventory ();
 
 		foreach (Touch touch in Input.touches) {

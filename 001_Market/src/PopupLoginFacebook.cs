@@ -82,7 +82,7 @@ public class PopupLoginFacebook : MonoBehaviour
 
 	void leerTouch ()
 	{
-		if(Input.GetKeyDown(KeyCode.Escape)) {
+		if(Input.GetKeyDown(KeyCode.Escape) && !colliderBloquer.activeSelf) {
 			closeInventory();
 		}
 		foreach (Touch tmpTouch in Input.touches) {

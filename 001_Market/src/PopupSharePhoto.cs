@@ -93,7 +93,7 @@ public class PopupSharePhoto : MonoBehaviour
 
 	private void leerTouch()
 	{
-		if(Input.GetKeyDown(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape) && !colliderBloquer.activeSelf)
 		{
 			closeInventory();
 		}
