@@ -111,12 +111,10 @@ public class HandlerScene : MonoBehaviour
 		if (!this.canMove && this.canChange)
 		{
 			this.moveNext = false;
-			AnimatorStateInfo currentAnimatorStateInfo = this._pet.getAnimator().GetCurrentAnimatorStateInfo(0);
 			// The jump animation is skipped while the pet plays either sick idle state.
-			if (!currentAnimatorStateInfo.IsName("Idle enfermo"))
+			if (!this._pet.getAnimator().GetCurrentAnimatorStateInfo(0).IsName("Idle enfermo"))
 			{
-				AnimatorStateInfo currentAnimatorStateInfo2 = this._pet.getAnimator().GetCurrentAnimatorStateInfo(0);
-				if (!currentAnimatorStateInfo2.IsName("Idle enfermo pestanea"))
+				if (!this._pet.getAnimator().GetCurrentAnimatorStateInfo(0).IsName("Idle enfermo pestanea"))
 				{
 					this._pet.sayJump();
 					this._pet.GetComponent<Animator>().Play("Idle salta");
@@ -125,7 +123,7 @@ public class HandlerScene : MonoBehaviour
 			this.canChange = false;
 			eScene eScene;
 			// Wraps past the last room: an index of 6 goes back to kitchen.
-			if ((int)(this.actualScene + 1) == 6)
+			if (this.actualScene + 1 == eScene.max)
 			{
 				eScene = eScene.kitchen;
 			}
@@ -159,11 +157,9 @@ public class HandlerScene : MonoBehaviour
 		if (!this.canMove && this.canChange)
 		{
 			this.moveBack = false;
-			AnimatorStateInfo currentAnimatorStateInfo = this._pet.getAnimator().GetCurrentAnimatorStateInfo(0);
-			if (!currentAnimatorStateInfo.IsName("Idle enfermo"))
+			if (!this._pet.getAnimator().GetCurrentAnimatorStateInfo(0).IsName("Idle enfermo"))
 			{
-				AnimatorStateInfo currentAnimatorStateInfo2 = this._pet.getAnimator().GetCurrentAnimatorStateInfo(0);
-				if (!currentAnimatorStateInfo2.IsName("Idle enfermo pestanea"))
+				if (!this._pet.getAnimator().GetCurrentAnimatorStateInfo(0).IsName("Idle enfermo pestanea"))
 				{
 					this._pet.sayJump();
 					this._pet.GetComponent<Animator>().Play("Idle salta");
@@ -172,7 +168,7 @@ public class HandlerScene : MonoBehaviour
 			this.canChange = false;
 			eScene eScene;
 			// Wraps below index 0 to hall.
-			if ((int)this.actualScene == 0)
+			if (this.actualScene == eScene.kitchen)
 			{
 				eScene = eScene.hall;
 			}
@@ -284,56 +280,47 @@ public class HandlerScene : MonoBehaviour
 				dateTime = DateTime.Now;
 				PlayerPrefs.SetString("DatePopupSendGift", dateTime.ToString());
 			}
-			DateTime now = DateTime.Now;
-			TimeSpan timeSpan = now - dateTime;
-			double totalSeconds = timeSpan.TotalSeconds;
-			if (totalSeconds > this._SecondsToSendGifts)
+			if ((DateTime.Now - dateTime).TotalSeconds > this._SecondsToSendGifts)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupSendGift(), new Vector3(0f, 0f, -20f), Quaternion.identity) as GameObject;
+				UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupSendGift(), new Vector3(0f, 0f, -20f), Quaternion.identity);
 				this.ShowSendGift = true;
 			}
 		}
 		else if (!this.ShowTakePicture)
 		{
-			DateTime dateTime2;
+			DateTime dateTime;
 			string savedSharePhoto = PlayerPrefs.GetString("DatePopupSharePhoto", string.Empty);
 			if (savedSharePhoto != string.Empty)
 			{
-				dateTime2 = DateTime.Parse(savedSharePhoto);
+				dateTime = DateTime.Parse(savedSharePhoto);
 			}
 			else
 			{
-				dateTime2 = DateTime.Now;
-				PlayerPrefs.SetString("DatePopupSharePhoto", dateTime2.ToString());
+				dateTime = DateTime.Now;
+				PlayerPrefs.SetString("DatePopupSharePhoto", dateTime.ToString());
 			}
-			DateTime now2 = DateTime.Now;
-			TimeSpan timeSpan2 = now2 - dateTime2;
-			double totalSeconds2 = timeSpan2.TotalSeconds;
-			if (totalSeconds2 > this._SecondsToTakePicture)
+			if ((DateTime.Now - dateTime).TotalSeconds > this._SecondsToTakePicture)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupSharePhoto(), new Vector3(0f, 0f, -20f), Quaternion.identity) as GameObject;
+				UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupSharePhoto(), new Vector3(0f, 0f, -20f), Quaternion.identity);
 				this.ShowTakePicture = true;
 			}
 		}
 		else if (!this.ShowInviteFriends)
 		{
-			DateTime dateTime3;
+			DateTime dateTime;
 			string savedInviteFriends = PlayerPrefs.GetString("DatePopupInviteFriends", string.Empty);
 			if (savedInviteFriends != string.Empty)
 			{
-				dateTime3 = DateTime.Parse(savedInviteFriends);
+				dateTime = DateTime.Parse(savedInviteFriends);
 			}
 			else
 			{
-				dateTime3 = DateTime.Now;
-				PlayerPrefs.SetString("DatePopupInviteFriends", dateTime3.ToString());
+				dateTime = DateTime.Now;
+				PlayerPrefs.SetString("DatePopupInviteFriends", dateTime.ToString());
 			}
-			DateTime now3 = DateTime.Now;
-			TimeSpan timeSpan3 = now3 - dateTime3;
-			double totalSeconds3 = timeSpan3.TotalSeconds;
-			if (totalSeconds3 > this._SecondsToInviteFriends)
+			if ((DateTime.Now - dateTime).TotalSeconds > this._SecondsToInviteFriends)
 			{
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupInviteFriends(), new Vector3(0f, 0f, -20f), Quaternion.identity) as GameObject;
+				UnityEngine.Object.Instantiate(this._game.getPrefablist().getPopupInviteFriends(), new Vector3(0f, 0f, -20f), Quaternion.identity);
 				this.ShowInviteFriends = true;
 			}
 		}
