@@ -56,15 +56,12 @@ public class Eyes : MonoBehaviour
 	private void Update()
 	{
 		this.leertouch();
-		bool moveEyes = Configuration.Instance.getMoveEyes();
 		// Eyes stay frozen while the pet is Happy or is playing the jump or "dice no" animation.
 		if (Configuration.Instance.getPetState() != ePetState.Happy)
 		{
-			AnimatorStateInfo currentAnimatorStateInfo = this._pet.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
-			if (!currentAnimatorStateInfo.IsName("Idle salta"))
+			if (!this._pet.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Idle salta"))
 			{
-				AnimatorStateInfo currentAnimatorStateInfo2 = this._pet.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
-				if (!currentAnimatorStateInfo2.IsName("dice no"))
+				if (!this._pet.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("dice no"))
 				{
 					if (this.goBack)
 					{
@@ -106,14 +103,12 @@ public class Eyes : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			Vector3 mousePosition = Input.mousePosition;
-			this.OnPointerDown(mousePosition);
+			this.OnPointerDown(Input.mousePosition);
 		}
 		// Held mouse buttons re-aim every frame, so Began and held both go through OnPointerDown.
 		if (Input.GetMouseButton(0))
 		{
-			Vector3 mousePosition2 = Input.mousePosition;
-			this.OnPointerDown(mousePosition2);
+			this.OnPointerDown(Input.mousePosition);
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
@@ -147,9 +142,9 @@ public class Eyes : MonoBehaviour
 	private void OnPointerDown(Vector3 pPosition)
 	{
 		Vector3 vector = pPosition;
-		if (pPosition.x > (float)this._widht)
+		if (pPosition.x > this._widht)
 		{
-			vector.x = (float)this._widht;
+			vector.x = this._widht;
 		}
 		if (pPosition.x < 0f)
 		{
@@ -159,11 +154,11 @@ public class Eyes : MonoBehaviour
 		{
 			vector.y = 0f;
 		}
-		if (pPosition.y > (float)this._height)
+		if (pPosition.y > this._height)
 		{
-			vector.y = (float)this._height;
+			vector.y = this._height;
 		}
-		this.GotoPosition = new Vector3((vector.x - (float)this._widht * 0.5f) * this._XMultiplier, (vector.y - (float)this._height * 0.5f) * this._YMultiplier, this.OriginPosition.z);
+		this.GotoPosition = new Vector3((vector.x - this._widht * 0.5f) * this._XMultiplier, (vector.y - this._height * 0.5f) * this._YMultiplier, this.OriginPosition.z);
 		this.GotoPosition.x += this.OriginPosition.x;
 		this.GotoPosition.y += this.OriginPosition.y;
 		this.goBack = false;
