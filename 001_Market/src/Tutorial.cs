@@ -261,11 +261,9 @@ public class Tutorial : MonoBehaviour
 		}
 	}
 
-	public void resizeText(TextMesh _Txt, string _str2, int _maxLength)
+	public void resizeText(TextMesh _Txt, string _text, int _maxLength)
 	{
-		float characterSize = _Txt.characterSize;
-		string text = _Txt.text;
-		_Txt.text = this.acomodarTextoPreg(_str2, _maxLength);
+		_Txt.text = this.acomodarTextoPreg(_text, _maxLength);
 	}
 
 	/// <summary>
