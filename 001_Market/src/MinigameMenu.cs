@@ -272,7 +272,7 @@ public class MinigameMenu : MonoBehaviour
 
             string[] words = _pal.Split(' ');
 
-            int _ref = 1;
+            int _nroLinea = 1;
 
             foreach (string _w in words)
             {
@@ -281,7 +281,7 @@ public class MinigameMenu : MonoBehaviour
 
                 // Strict less-than, so a word that would end exactly on the limit goes to the next
                 // line.
-                if (l < (pDivisor * _ref))
+                if (l < (pDivisor * _nroLinea))
                 {
                     if (_newValueT == string.Empty)
                     {
@@ -294,7 +294,7 @@ public class MinigameMenu : MonoBehaviour
                 }
                 else
                 {
-                    _ref++;
+                    _nroLinea++;
                     // A break when _newValueT is still empty, because the first word alone reaches
                     // pDivisor, yields a leading newline.
                     _newValueT = _newValueT + "\n" + _w;

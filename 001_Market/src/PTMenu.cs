@@ -225,10 +225,9 @@ public class PTMenu : MonoBehaviour {
 		string[] palabrasPregunta;
 		string nuevaPregunta  = string.Empty;
 		if (_pal.Length > pDivisor) {
-			float div = _pal.Length/pDivisor;
 			int conteoLetras = 0;
 			palabrasPregunta = _pal.Split(' ');
-			int flag = 1;
+			int nroLinea = 1;
 			foreach(string pal in palabrasPregunta)
 			{
 				// The count covers all text built so far, including earlier spaces and breaks, and
@@ -236,7 +235,7 @@ public class PTMenu : MonoBehaviour {
 				conteoLetras =nuevaPregunta.Length;
 				conteoLetras+=pal.Length;
 				
-				if(conteoLetras < pDivisor*flag)
+				if(conteoLetras < pDivisor*nroLinea)
 				{
 					if(nuevaPregunta == string.Empty){
 						
@@ -247,7 +246,7 @@ public class PTMenu : MonoBehaviour {
 					
 				}else
 				{
-					flag++;
+					nroLinea++;
 					// A single word longer than the limit still goes on its own line unbroken, so
 					// a line can run past pDivisor.
 					nuevaPregunta+=("\n" + pal);

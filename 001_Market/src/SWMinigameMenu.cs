@@ -290,7 +290,7 @@ public class SWMinigameMenu : MonoBehaviour
 			int indiceCaracter = 0;
 			
 			string[] split = _pal.Split(" "[0]);
-			int modif = 1;
+			int nroLinea = 1;
 			foreach (string words in split)
 			{
 				indiceCaracter = _divPal.Length;
@@ -299,7 +299,7 @@ public class SWMinigameMenu : MonoBehaviour
 				// The limit grows with each break: line n ends once the total length so far
 				// reaches pDivisor * n. With pDivisor 10, "aaaa bbbb cccc" gives "aaaa
 				// bbbb\ncccc", because 9 + 4 = 13 is not below 10.
-				if (indiceCaracter < pDivisor * modif)
+				if (indiceCaracter < pDivisor * nroLinea)
 				{
 					if (_divPal == string.Empty)
 					{
@@ -312,7 +312,7 @@ public class SWMinigameMenu : MonoBehaviour
 				}
 				else
 				{
-					modif++;
+					nroLinea++;
 					// A word that starts a new line is always appended, even if it alone exceeds
 					// the width.
 					_divPal = _divPal + "\n" + words;

@@ -274,31 +274,30 @@ namespace BRADADEX.MemoPet
 
             if (_pal.Length > pDivisor)
             {
-                float division = _pal.Length / pDivisor;
                 int acc = 0;
 
                 var tokens = _pal.Split(' ');
 
                 int j = 1;
-                foreach (var item2 in tokens)
+                foreach (var item in tokens)
                 {                    
                     // The running length counts earlier newlines and spaces too, so each line
                     // limit grows with j, the line count, instead of restarting at zero.
                     acc = _temp.Length;
-                    acc += item2.Length;
+                    acc += item.Length;
                     if (acc < (pDivisor * j))
                     {
                         if (_temp == string.Empty)
-                        { _temp = item2; }
+                        { _temp = item; }
                         else
-                        { _temp = _temp + " " + item2; }
+                        { _temp = _temp + " " + item; }
                     }
                     else
                     {
                         // A single word longer than the limit still gets a line to itself; words
                         // are never split.
                         j++;
-                        _temp = _temp + '\n' + item2;
+                        _temp = _temp + '\n' + item;
                     }
                 }
                 _pal = _temp;
