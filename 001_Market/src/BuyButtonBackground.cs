@@ -236,11 +236,11 @@ public class BuyButtonBackground : MonoBehaviour
 		}
 		// Locked only when the item is not owned and the player level is below the requirement; a
 		// missing level key reads as 0.
-		bool flag = _product.LevelRequest <= PlayerPrefs.GetInt ("level");
+		bool unlocked = _product.LevelRequest <= PlayerPrefs.GetInt ("level");
 		if (_product.Quantity > 0) {
-			flag = true;
+			unlocked = true;
 		}
-		setLock (!flag, _product.LevelRequest);
+		setLock (!unlocked, _product.LevelRequest);
 	}
 
 	public void setPrice (int pPrice)

@@ -208,11 +208,11 @@ public class BuyButtonBalls : MonoBehaviour
 		}
 		// The lock overlay can also cover a social-login ball when the player level is below its
 		// requirement.
-		bool flag = _product.LevelRequest <= PlayerPrefs.GetInt ("level");
+		bool unlocked = _product.LevelRequest <= PlayerPrefs.GetInt ("level");
 		if (_product.Quantity > 0) {
-			flag = true;
+			unlocked = true;
 		}
-		setLock (!flag, _product.LevelRequest);
+		setLock (!unlocked, _product.LevelRequest);
 	}
 
 	public void setPrice (int pPrice)

@@ -555,7 +555,7 @@ public class InventoryFood : MonoBehaviour,IBXListener {
 
 		_posY = 0;
 		_movY = 0;
-		int num2 = 0;
+		int columna = 0;
 		_filas=0;
 		
         MyStore.ProductFood[] listFood = MyStore.Instance.getFood();
@@ -586,12 +586,12 @@ public class InventoryFood : MonoBehaviour,IBXListener {
 				
 				butContainer.GetComponent<BuyButtonFood>().setLock(_isLock,listFood[i].LevelRequest);
 
-                num2++;
+                columna++;
 
-                if (num2 == 3)
+                if (columna == 3)
                 {
                     _filas++;
-                    num2 = 0;
+                    columna = 0;
                     pos.x = -2;
                     pos.y = pos.y - 2;
 
@@ -655,7 +655,7 @@ public class InventoryFood : MonoBehaviour,IBXListener {
 
         _posY = 0;
         _movY = 0;
-        int num2 = 0;
+        int columna = 0;
         _filas = 0;
 
         // Categories are laid out two per row, at x = -1.5 and x = 1.5, with each row 2.2 units
@@ -669,12 +669,12 @@ public class InventoryFood : MonoBehaviour,IBXListener {
             GameObject clone = (GameObject)Instantiate(fCaregory[i]);
             clone.transform.parent = ProductContainer;
             clone.transform.position = pos;       
-            num2++;
+            columna++;
 
-            if (num2 == 2)
+            if (columna == 2)
             {
                 _filas++;
-                num2 = 0;
+                columna = 0;
                 pos.x = -1.5f;
                 pos.y = pos.y - 2.2f;
 
@@ -774,7 +774,7 @@ public class InventoryFood : MonoBehaviour,IBXListener {
         
 		_filas = 0;
 		
-		int num2 = 0;
+		int columna = 0;
 		
 		Vector3 pos = new Vector3(-2,3.2f,-14.1f);
 
@@ -809,14 +809,14 @@ public class InventoryFood : MonoBehaviour,IBXListener {
                                 
 				
 				
-				num2++;
+				columna++;
 
                 // Three columns per row, with rows 4 units lower each time. The first item starts
                 // at (-2, 3.2).
-                if (num2 == 3)
+                if (columna == 3)
                 {
                     _filas++;
-                    num2 = 0;
+                    columna = 0;
                     pos.x = -2;
                     pos.y = pos.y - 4;
 
