@@ -133,8 +133,8 @@ namespace BxLib.BxAds
 		public void OnLoaded()
 		{
 			#if UNITY_ANDROID
-			AndroidJavaObject camFrag = new AndroidJavaClass("com.norrirex.ISAds");
-			camFrag.CallStatic("OnLoaded");
+			AndroidJavaObject aJclass = new AndroidJavaClass("com.norrirex.ISAds");
+			aJclass.CallStatic("OnLoaded");
 			#endif
 		}
 		
@@ -142,8 +142,8 @@ namespace BxLib.BxAds
 		public void SetBannerPosition(int position)
 		{
 			#if UNITY_ANDROID
-			AndroidJavaObject camFrag = new AndroidJavaClass("com.norrirex.ISAds");
-			camFrag.CallStatic("SetBannerPosition", position);
+			AndroidJavaObject aJclass = new AndroidJavaClass("com.norrirex.ISAds");
+			aJclass.CallStatic("SetBannerPosition", position);
 			#endif
 		}
 		
@@ -152,8 +152,8 @@ namespace BxLib.BxAds
 			#if UNITY_IOS
 			BxadsIOSPlugin.BxAdsOnCustomEvent();
 			#elif UNITY_ANDROID
-			AndroidJavaObject camFrag = new AndroidJavaClass("com.norrirex.ISAds");
-			camFrag.CallStatic("OnCustomEvent");
+			AndroidJavaObject aJclass = new AndroidJavaClass("com.norrirex.ISAds");
+			aJclass.CallStatic("OnCustomEvent");
 			#endif    
 		}
 		
@@ -170,8 +170,8 @@ namespace BxLib.BxAds
 		public void OnMoreGames()
 		{
 			#if UNITY_ANDROID
-			AndroidJavaObject camFrag = new AndroidJavaClass("com.norrirex.ISAds");
-			camFrag.CallStatic("OnMoreGames");
+			AndroidJavaObject aJclass = new AndroidJavaClass("com.norrirex.ISAds");
+			aJclass.CallStatic("OnMoreGames");
 			#elif UNITY_IOS
 			BxadsIOSPlugin.BxAdsOnMoreGames();
 			#endif
