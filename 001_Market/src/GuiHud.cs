@@ -67,11 +67,11 @@ public class GuiHud : MonoBehaviour {
 		_game = (VirtualPetGame)FindObjectOfType(typeof(VirtualPetGame));
 		FacebookManager.instance.giftListChanged += giftListChanged;
 		string gifts=PlayerPrefs.GetString("Gifts",string.Empty);
-		FacebookManager.FacebookGift[] gifts2=FacebookManager.instance.GetGiftData();
+		FacebookManager.FacebookGift[] giftData=FacebookManager.instance.GetGiftData();
 		btn_facebook.SetActive(false);
 		glow_facebook.SetActive(false);
 		_giftBox.SetActive(false);
-		giftListChanged(gifts2);
+		giftListChanged(giftData);
 		showButtonAddCoins();
 		// Runs after showButtonAddCoins, so btn_plus starts hidden even when that check just
 		// turned it on; the next 10 second refresh can show it again.

@@ -265,10 +265,10 @@ namespace BRADADEX.MemoPet
 				int _numero = 0;
 				string[] _palabras = _pal.Split(' ');
 				int _num = 1;
-				foreach (string _pal2 in _palabras)
+				foreach (string _palabra in _palabras)
 				{
 					_numero = _result.Length;
-					_numero += _pal2.Length;
+					_numero += _palabra.Length;
 					// The limit for line n is pDivisor*n, measured against the whole result so
 					// far, newlines included. With pDivisor 10, "aaa bbb ccc ddd" becomes "aaa
 					// bbb\nccc ddd": "ccc" would reach 10, which is not below 10, so it starts
@@ -277,11 +277,11 @@ namespace BRADADEX.MemoPet
 					{
 						if (_result == string.Empty)
 						{
-							_result = _pal2;
+							_result = _palabra;
 						}
 						else
 						{
-							_result += " "+_pal2;
+							_result += " "+_palabra;
 						}
 					}
 					else
@@ -289,7 +289,7 @@ namespace BRADADEX.MemoPet
 						_num += 1;
 						// A single word longer than the limit is never split, so it makes a line
 						// that overruns.
-						_result += "\n"+_pal2;
+						_result += "\n"+_palabra;
 					}
 					
 				}
