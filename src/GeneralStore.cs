@@ -609,8 +609,6 @@ public class GeneralStore : MonoBehaviour, IBXListener
 
 		ProductContainer.position = new Vector3(0, 0, 0);
 
-		int c = ProductContainer.childCount;
-
 		destroyContenedorChilds();
 
 		_posY = 0;

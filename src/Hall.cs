@@ -104,7 +104,6 @@ public class Hall : MonoBehaviour {
       Debug.DrawLine(new Vector3(i - 1, Mathf.Log(spectrum[i - 1]) + 10, 2), new Vector3(i, Mathf.Log(spectrum[i]) + 10, 2), Color.cyan);
       sum += spectrum[i];
     }
-    float test = spectrum[dataStep] * scaleSize;
     // Total spectrum energy above 0.4 counts as the pet talking: the talk animation starts once
     // and isCharla records it.
     if (sum > 0.4f) {

@@ -549,7 +549,6 @@ public class InventoryFood : MonoBehaviour,IBXListener {
 		{
 
 
-			GameObject hijo = ProductContainer.GetChild(i).gameObject;
 			Destroy(ProductContainer.GetChild(i).gameObject);
 		}
 

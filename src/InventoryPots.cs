@@ -238,7 +238,6 @@ public class InventoryPots : MonoBehaviour, IBXListener
 
 		int _numobj = ProductContainer.childCount;
 		for (int i = 0; i < _numobj; i++) {
-			GameObject _go = ProductContainer.GetChild (i).gameObject;
 			// Destroy is deferred to the end of the frame, so childCount and the indices stay
 			// valid inside this loop.
 			Destroy (ProductContainer.GetChild (i).gameObject);

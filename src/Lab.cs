@@ -194,7 +194,6 @@ public class Lab : MonoBehaviour {
 				_actualPots = 0;
 				_pots[_actualPots].SetActive(true);
 			}
-			ePotas p = _pots[_actualPots].GetComponent<Pots>().getPotType();
 			tx_pots.SetActive(false);
 		}
 
@@ -214,7 +213,6 @@ public class Lab : MonoBehaviour {
 				_actualPots = _cantPots-1;
 				_pots[_actualPots].SetActive(true);
 			}
-			ePotas p = _pots[_actualPots].GetComponent<Pots>().getPotType();
 			tx_pots.SetActive(false);
 		}
 	}

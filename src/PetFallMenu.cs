@@ -355,8 +355,6 @@ public class PetFallMenu : MonoBehaviour {
         // 10, so it breaks.
         if (_pal.Length > pDivisor)
         {
-            float pageCuenta = _pal.Length;
-            pageCuenta = pageCuenta / pDivisor;
             int Page = 0;
             // Words are split on single spaces only, so two spaces in a row produce an empty word.
             // A word longer than the limit is still placed whole on its own line.

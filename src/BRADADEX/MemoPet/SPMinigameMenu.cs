@@ -261,7 +261,6 @@ namespace BRADADEX.MemoPet
 
 			if (_pal.Length > pDivisor )
 			{
-				float _espacios = _pal.Length/pDivisor;
 				int _numero = 0;
 				string[] _palabras = _pal.Split(' ');
 				int _num = 1;
