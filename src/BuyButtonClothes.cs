@@ -252,7 +252,7 @@ public class BuyButtonClothes : MonoBehaviour {
         _itemImage.sprite = pObject.GetComponent<Clothe>().getSprite().sprite;
         _itemImage.color = pObject.GetComponent<Clothe>().getSpriteColor();
 
-        _clotheType = (eClothes)pObject.GetComponent<Clothe>().getClotheType();
+        _clotheType = pObject.GetComponent<Clothe>().getClotheType();
 
         createButton();
     }

@@ -230,7 +230,7 @@ public class BuyButtonCustomes : MonoBehaviour
         _itemImage.sprite = pObject.GetComponent<Custom>().getSprite().sprite;
         _itemImage.color = pObject.GetComponent<Custom>().getSpriteColor();
 
-        _customType = (eCustom)pObject.GetComponent<Custom>().getCustomType();
+        _customType = pObject.GetComponent<Custom>().getCustomType();
 
         createButton();
     }

@@ -226,7 +226,7 @@ public class BuyButtonEyelashes : MonoBehaviour
         _itemImage.sprite = pObject.GetComponent<Eyelashes>().getSprite().sprite;
         _itemImage.color = pObject.GetComponent<Eyelashes>().getSpriteColor();
 
-        _eyelashesType = (eEyelash)pObject.GetComponent<Eyelashes>().getEyelashType();
+        _eyelashesType = pObject.GetComponent<Eyelashes>().getEyelashType();
 
         createButton();
     }

@@ -224,7 +224,7 @@ public class BuyButtonFood : MonoBehaviour
         _itemImage.sprite = pObject.GetComponent<Food>().getSpriteRenderer().sprite;
         _itemImage.color = pObject.GetComponent<Food>().getSpriteRenderer().color;
 
-        _foodType = (eFoods) pObject.GetComponent<Food>().getFoodType();
+        _foodType = pObject.GetComponent<Food>().getFoodType();
 
         if (MyStore.Instance.getFood(_foodType).Quantity > 0)
         {

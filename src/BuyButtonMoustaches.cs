@@ -235,7 +235,7 @@ public class BuyButtonMoustaches : MonoBehaviour
     /// </summary>
     public void setObject (GameObject pObject)
     {
-        _itemImage.sprite = (Sprite)pObject.GetComponent<Moustach> ().getSprite ().sprite;
+        _itemImage.sprite = pObject.GetComponent<Moustach> ().getSprite ().sprite;
         _itemImage.color = pObject.GetComponent<Moustach> ().getSpriteColor ();
 
         _moustacheType = pObject.GetComponent<Moustach> ().getMoustacheType ();

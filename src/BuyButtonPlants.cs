@@ -226,7 +226,7 @@ public class BuyButtonPlants : MonoBehaviour
     /// </summary>
     public void setObject (GameObject pObject)
     {
-        _itemImage.sprite = (Sprite)pObject.GetComponent<Plant> ().getSpriteRenderer ().sprite;
+        _itemImage.sprite = pObject.GetComponent<Plant> ().getSpriteRenderer ().sprite;
         _itemImage.color = pObject.GetComponent<Plant> ().getSpriteRenderer ().color;
 
         _plantType = pObject.GetComponent<Plant> ().getPlantType ();

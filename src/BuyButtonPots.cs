@@ -175,7 +175,7 @@ public class BuyButtonPots : MonoBehaviour
     /// </summary>
     public void setObject (GameObject pObject)
     {
-        _itemImage.sprite = (Sprite)pObject.GetComponent<Pots> ().getSpriteRenderer ().sprite;
+        _itemImage.sprite = pObject.GetComponent<Pots> ().getSpriteRenderer ().sprite;
         _itemImage.color = pObject.GetComponent<Pots> ().getSpriteRenderer ().color;
 
         _potasType = pObject.GetComponent<Pots> ().getPotType ();

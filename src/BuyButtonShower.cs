@@ -207,7 +207,7 @@ public class BuyButtonShower : MonoBehaviour
     /// </summary>
     public void setObject (GameObject pObject)
     {
-        _itemImage.sprite = (Sprite)pObject.GetComponent<Shower> ().getSpriteRenderer ().sprite;
+        _itemImage.sprite = pObject.GetComponent<Shower> ().getSpriteRenderer ().sprite;
         _itemImage.color = pObject.GetComponent<Shower> ().getSpriteRenderer ().color;
         
         _showerType = pObject.GetComponent<Shower> ().getShowerType ();

@@ -1759,7 +1759,7 @@ public class GeneralStore : MonoBehaviour, IBXListener
 				
 				if (sop.Quantity > 0)
 				{			
-					GuiHud gui = (GuiHud)GameObject.FindObjectsOfType<GuiHud>()[0];
+					GuiHud gui = GameObject.FindObjectsOfType<GuiHud>()[0];
 					
 					GameObject Room = gui.getHandlerScene().getActualRoom();
 					
@@ -1841,7 +1841,7 @@ public class GeneralStore : MonoBehaviour, IBXListener
 				
 				if (sop.Quantity > 0)
 				{
-					GuiHud gui = (GuiHud)GameObject.FindObjectsOfType<GuiHud>()[0];
+					GuiHud gui = GameObject.FindObjectsOfType<GuiHud>()[0];
 					
 					GameObject Room = gui.getHandlerScene().getActualRoom();
 

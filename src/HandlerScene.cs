@@ -129,7 +129,7 @@ public class HandlerScene : MonoBehaviour
 			}
 			else
 			{
-				eScene = (eScene)(this.actualScene + 1);
+				eScene = this.actualScene + 1;
 			}
 			// Lights are switched on before the bedroom slides out of view.
 			if (this._ActualRoom.GetComponent<Bedroom>())
@@ -174,7 +174,7 @@ public class HandlerScene : MonoBehaviour
 			}
 			else
 			{
-				eScene = (eScene)(this.actualScene - 1);
+				eScene = this.actualScene - 1;
 			}
 			this.actualScene = eScene;
 			Configuration.Instance.setScene(this.actualScene);

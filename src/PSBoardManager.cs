@@ -29,7 +29,7 @@ public class PSBoardManager : MonoBehaviour
 	void Start () 
     {
         start = false;
-        _manager = FindObjectOfType<PSGameManager>() as PSGameManager;
+        _manager = FindObjectOfType<PSGameManager>();
         // Takes effect only if the manager is already unpaused, since startTimer checks paused.
         _manager.startTimer();
         firstcard =(PSCard) Instantiate(card);
@@ -121,7 +121,7 @@ public class PSBoardManager : MonoBehaviour
 
     private void NextCard()
     {
-        PSCard[] gameobjects = FindObjectsOfType<PSCard>() as PSCard[];
+        PSCard[] gameobjects = FindObjectsOfType<PSCard>();
         foreach (PSCard go in gameobjects)
         {
             go.MoveDown();

@@ -38,8 +38,8 @@ public class PSCard : MonoBehaviour
 
 	void Start () 
     {
-	    _manager=FindObjectOfType<PSGameManager>() as PSGameManager;
-        _boardManager=FindObjectOfType<PSBoardManager>() as PSBoardManager;
+	    _manager=FindObjectOfType<PSGameManager>();
+        _boardManager=FindObjectOfType<PSBoardManager>();
 
 	}
 	

@@ -292,7 +292,7 @@ public class PouFall : MonoBehaviour, BxLib.BxAds.IBXListener
     public void addHit()
     {
         Pet.GetComponentInChildren<Animator>().Play("Hit");
-        ShakeCamera _shake = FindObjectOfType<ShakeCamera>() as ShakeCamera;
+        ShakeCamera _shake = FindObjectOfType<ShakeCamera>();
         actualHits += 1;
         _hits.text = actualHits.ToString();
         if (actualHits >= maxHits)
