@@ -354,14 +354,14 @@ public class GameManager : MonoBehaviour, IBXListener
 
         // The same 500 that ShowRewardedAds passes to the ad library; the bonus is added to
         // earnedCoins, so it is paid out by the next modifyStats.
-        earnedCoins += 500;
+        earnedCoins += Common.CoinsRewarded;
         _GameOverEarnedCoins.text = earnedCoins.ToString();
         _earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
         _VideoAvailable.SetActive(false);
     }
     public void ShowRewardedAds()
     {
-        BxAds.GetInstance().SetAdReward(500);
+        BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
         BxAds.GetInstance().ShowRewardedAd();
     }
 }

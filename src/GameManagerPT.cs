@@ -351,7 +351,7 @@ public class GameManagerPT : MonoBehaviour,  BxLib.BxAds.IBXListener
     /// </summary>
     public void onAdRewardedClosed ()
     {
-        earnedCoins += 500;
+        earnedCoins += Common.CoinsRewarded;
         _GameOverEarnedCoins.text = earnedCoins.ToString();
         _earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
         _VideoAvailable.SetActive(false);
@@ -363,7 +363,7 @@ public class GameManagerPT : MonoBehaviour,  BxLib.BxAds.IBXListener
     {
         // The reward value sent to the ad library matches the 500 coins added in
         // onAdRewardedClosed.
-        BxAds.GetInstance().SetAdReward(500);
+        BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
         BxAds.GetInstance().ShowRewardedAd();
     }
 }

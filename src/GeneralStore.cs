@@ -456,7 +456,7 @@ public class GeneralStore : MonoBehaviour, IBXListener
 					}
 					if (selectGo == btn_yesRewarded)
 					{	
-						BxAds.GetInstance().SetAdReward(500); //show rewarded por 500 de la moneda 0
+						BxAds.GetInstance().SetAdReward(Common.CoinsRewarded); //show rewarded por 500 de la moneda 0
 						BxAds.GetInstance().ShowRewardedAd();	
 					}
 					if (selectGo == btn_AcceptNoMoney)
@@ -1986,7 +1986,7 @@ public class GeneralStore : MonoBehaviour, IBXListener
 		if (pValue)
 		{
 			_popupLevelRequest.SetActive(false);
-			_popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(500);
+			_popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(Common.CoinsRewarded);
 		}
 	}
 	
@@ -2027,6 +2027,6 @@ public class GeneralStore : MonoBehaviour, IBXListener
 	{
 		openRewordAds(false);
 
-		MyStore.Instance.FindCurrency("coin").Stock += 500;
+		MyStore.Instance.FindCurrency("coin").Stock += Common.CoinsRewarded;
 	}
 }

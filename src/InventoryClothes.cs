@@ -531,7 +531,7 @@ public class InventoryClothes : MonoBehaviour, BxLib.BxAds.IBXListener
 					{
 						// The reward size is set before the ad is shown; the coins themselves are
 						// added only when the ad-closed callback arrives in RewardedAd.
-						BxAds.GetInstance().SetAdReward(500);
+						BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
 						BxAds.GetInstance().ShowRewardedAd();
 					}
 					
@@ -2485,7 +2485,7 @@ public class InventoryClothes : MonoBehaviour, BxLib.BxAds.IBXListener
 			_popupLevelRequest.SetActive(false);
 			// The rewarded-ad popup reuses the price display to show the 500-coin reward, the same
 			// amount added in RewardedAd.
-			_popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(500);
+			_popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(Common.CoinsRewarded);
 		}
 	}
 

@@ -424,7 +424,7 @@ public class InventoryFood : MonoBehaviour,IBXListener {
                             // The reward amount is set before the ad is shown. The coins
                             // themselves are added in RewardedAd when the ad reports it has
                             // closed.
-                            BxAds.GetInstance().SetAdReward(500);
+                            BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
                             BxAds.GetInstance().ShowRewardedAd();
 
                         }
@@ -954,7 +954,7 @@ public class InventoryFood : MonoBehaviour,IBXListener {
         {
             _popupLevelRequest.SetActive(false);
             _drag.gameObject.SetActive(false);
-            _popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(500);
+            _popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(Common.CoinsRewarded);
         }
     }
     /// <summary>
@@ -1004,6 +1004,6 @@ public class InventoryFood : MonoBehaviour,IBXListener {
         openRewordAds(false);
         activeDrag(true);
         // Adds 500 coins directly to the stock, matching the amount passed to SetAdReward.
-        MyStore.Instance.FindCurrency("coin").Stock += 500;
+        MyStore.Instance.FindCurrency("coin").Stock += Common.CoinsRewarded;
     }
 }

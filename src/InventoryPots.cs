@@ -171,7 +171,7 @@ public class InventoryPots : MonoBehaviour, IBXListener
                     {
                         // Asks for 500 coins, but the credit is the fixed 500 in RewardedAd, so
                         // both numbers have to change together.
-                        BxAds.GetInstance().SetAdReward(500);
+                        BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
                         BxAds.GetInstance().ShowRewardedAd();
                     }
 
@@ -300,7 +300,7 @@ public class InventoryPots : MonoBehaviour, IBXListener
 
         // Before the popup opens, its label is set to the same 500 coins that RewardedAd grants.
         if (pValue) {
-            _popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(500);
+            _popupShowRewardedAds.GetComponent<LevelRequestPopup>().setPrice(Common.CoinsRewarded);
         }
     }
 
@@ -334,7 +334,7 @@ public class InventoryPots : MonoBehaviour, IBXListener
     void RewardedAd(){
         openRewordAds(false);
         // The reward is credited only when the listener reports that the rewarded ad was closed.
-        MyStore.Instance.FindCurrency ("coin").Stock += 500;
+        MyStore.Instance.FindCurrency ("coin").Stock += Common.CoinsRewarded;
         
     }
         

@@ -367,7 +367,7 @@ public class PSGameManager : MonoBehaviour, BxLib.BxAds.IBXListener
     /// </summary>
     public void onAdRewardedClosed()
     {
-        earnedCoins += 500;
+        earnedCoins += Common.CoinsRewarded;
         _GameOverEarnedCoins.text = earnedCoins.ToString();
         _earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
         _VideoAvailable.SetActive(false);
@@ -375,7 +375,7 @@ public class PSGameManager : MonoBehaviour, BxLib.BxAds.IBXListener
 
     public void ShowRewardedAds()
     {
-        BxLib.BxAds.BxAds.GetInstance().SetAdReward(500);
+        BxLib.BxAds.BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
         BxLib.BxAds.BxAds.GetInstance().ShowRewardedAd();
     }
 }

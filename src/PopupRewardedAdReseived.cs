@@ -62,7 +62,7 @@ public class PopupRewardedAdReseived : MonoBehaviour {
 
         // "n0" means no decimals plus culture-specific group separators. 500 shows as "500"; a
         // value of 1500 would show as "1,500" under an English culture.
-        _gold.text = 500.ToString("n0");
+        _gold.text = Common.CoinsRewarded.ToString("n0");
     }
 	
 	// Update is called once per frame

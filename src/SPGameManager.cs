@@ -357,14 +357,14 @@ public class SPGameManager : MonoBehaviour, IBXListener
 		public void onAdRewardedClosed(){
 			// Matches the 500 passed to SetAdReward. The coins are only added to the round total
 			// here; modifyStats later adds them to the stock.
-			earnedCoins += 500;
+			earnedCoins += Common.CoinsRewarded;
 			_GameOverEarnedCoins.text = earnedCoins.ToString();
 			_earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
 			_VideoAvailable.SetActive(false);
 		}
 
 		public void ShowRewardedAds() {
-			BxAds.GetInstance().SetAdReward(500);
+			BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
 			BxAds.GetInstance().ShowRewardedAd();
 		}
 }

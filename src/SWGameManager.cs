@@ -376,7 +376,7 @@ public class SWGameManager : MonoBehaviour, IBXListener
     {
         // The 500 bonus matches the reward set in ShowRewardedAds; it is credited with the other
         // coins on the next modifyStats.
-        earnedCoins += 500;
+        earnedCoins += Common.CoinsRewarded;
         _GameOverEarnedCoins.text = earnedCoins.ToString();
         _earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
         _VideoAvailable.SetActive(false);
@@ -384,7 +384,7 @@ public class SWGameManager : MonoBehaviour, IBXListener
 
     public void ShowRewardedAds()
     {
-        BxAds.GetInstance().SetAdReward(500);
+        BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
         BxAds.GetInstance().ShowRewardedAd();
     }
 }

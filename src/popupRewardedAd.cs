@@ -40,7 +40,7 @@ public class popupRewardedAd : MonoBehaviour, BxLib.BxAds.IBXListener {
 			_AdsUnavailable.SetActive (false);
 			// Keep this shown amount equal to the SetAdReward value and to the coins added in
 			// RewardedAd.
-			tx_coins.text = 500.ToString ("n0");
+			tx_coins.text = Common.CoinsRewarded.ToString ("n0");
 		} else {
 			_AdsAvailable.SetActive (false);
 			_AdsUnavailable.SetActive (true);
@@ -119,7 +119,7 @@ public class popupRewardedAd : MonoBehaviour, BxLib.BxAds.IBXListener {
 						_game.playClickSound();
 						// The reward is set before the video is shown, so the ad library has it
 						// when playback starts.
-						BxAds.GetInstance().SetAdReward(500);
+						BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
 						// The popup stays open during the video; coins are only granted when
 						// onAdRewardedClosed fires.
 						BxAds.GetInstance().ShowRewardedAd();
@@ -168,7 +168,7 @@ public class popupRewardedAd : MonoBehaviour, BxLib.BxAds.IBXListener {
 	{
 		// Coins are added to the "coin" currency and saved at once, so the reward persists even if
 		// the app is closed.
-		MyStore.Instance.FindCurrency ("coin").Stock += 500;
+		MyStore.Instance.FindCurrency ("coin").Stock += Common.CoinsRewarded;
 		MyStore.Instance.Save ();
 		GameObject popupRewardedAdSuccess = (GameObject)Instantiate (RewardedAdsRecived);
 		// The success popup is parented to this popup's parent, since this object is destroyed

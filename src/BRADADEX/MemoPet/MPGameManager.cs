@@ -425,7 +425,7 @@ namespace BRADADEX.MemoPet
 		/// </summary>
 		public void onAdRewardedClosed()
 		{
-			earnedCoins += 500;
+			earnedCoins += Common.CoinsRewarded;
 			_GameOverEarnedCoins.text = earnedCoins.ToString();
 			_earnedCoinsIcon.transform.position = _coinsPosNoVideo.position;
 			_VideoAvailable.SetActive(false);
@@ -433,7 +433,7 @@ namespace BRADADEX.MemoPet
 
 		public void ShowRewardedAds()
 		{
-			BxAds.GetInstance().SetAdReward(500);
+			BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
 			BxAds.GetInstance().ShowRewardedAd();
 		}
 	}
