@@ -435,7 +435,7 @@ public class GuiHud : MonoBehaviour {
 	{
 		if(result)
 		{
-			MyStore.Instance.FindCurrency("coin").Stock += 100;
+			MyStore.Instance.FindCurrency("coin").Stock += Common.AddCoinsButton;
 			//otorgar
 			GameObject popUp=(GameObject)Instantiate(this.popupAddCoins);
 			popUp.transform.parent=this.transform.parent;

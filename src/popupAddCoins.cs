@@ -28,7 +28,7 @@ public class popupAddCoins : MonoBehaviour {
 
 		// The text only displays the amount, with "n0" giving group separators, e.g. 1000 shows as
 		// "1,000".
-		_gold.text = 100.ToString("n0");
+		_gold.text = Common.AddCoinsButton.ToString("n0");
 	}
 	
 	// Update is called once per frame
