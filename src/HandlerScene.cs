@@ -73,8 +73,8 @@ public class HandlerScene : MonoBehaviour
 		this._prefabs = pPrefabs;
 		this._game = UnityEngine.Object.FindObjectOfType<VirtualPetGame>();
 		this._pet = this._game.getPet();
-		// The stored room index defaults to 5 when no room was saved yet.
-		int room = PlayerPrefs.GetInt("Room", 5);
+		// The stored room index defaults to the hall when no room was saved yet.
+		int room = PlayerPrefs.GetInt("Room", (int)eScene.hall);
 		Configuration.Instance.setScene((eScene)room);
 		this.actualScene = Configuration.Instance.getScene();
 		// Rooms sit at z = 15, behind the pet at z = 0 and the GUI at z = -10.
