@@ -169,8 +169,7 @@ public class InventoryPots : MonoBehaviour, IBXListener
                     }
                     if (_go == btn_yesRewarded)
                     {
-                        // Asks for 500 coins, but the credit is the fixed 500 in RewardedAd, so
-                        // both numbers have to change together.
+                        // Asks for the same coins that RewardedAd credits.
                         BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
                         BxAds.GetInstance().ShowRewardedAd();
                     }

@@ -374,7 +374,7 @@ public class PouFall : MonoBehaviour, BxLib.BxAds.IBXListener
 
     public void ShowRewardedAds()
     {
-        // Keep this amount equal to the 500 added in onAdRewardedClosed.
+        // The same amount that onAdRewardedClosed adds.
         BxLib.BxAds.BxAds.GetInstance().SetAdReward(Common.CoinsRewarded);
         BxLib.BxAds.BxAds.GetInstance().ShowRewardedAd();
     }

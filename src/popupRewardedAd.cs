@@ -38,8 +38,7 @@ public class popupRewardedAd : MonoBehaviour, BxLib.BxAds.IBXListener {
 		if (BxAds.GetInstance ().IsRewardedAdAvailableToShow ()) {
 			_AdsAvailable.SetActive (true);
 			_AdsUnavailable.SetActive (false);
-			// Keep this shown amount equal to the SetAdReward value and to the coins added in
-			// RewardedAd.
+			// The shown amount is the SetAdReward value and the coins added in RewardedAd.
 			tx_coins.text = Common.CoinsRewarded.ToString ("n0");
 		} else {
 			_AdsAvailable.SetActive (false);
