@@ -16,8 +16,7 @@ public static partial class HomeScene
 		// The blocker shows only while a login or a post is pending.
 		foreach (string popup in new string[] { "_PopupFacebookLogin", "_PopupFacebookSharePhoto", "_PopupFacebookSendGift", "_PopupFacebookInviteFriends", "_PopupLevelUP" })
 		{
-			GameObject prefab = Get<GameObject>(prefabs, popup);
-			Get<GameObject>(prefab.GetComponent<MonoBehaviour>(), "colliderBloquer").SetActive(false);
+			Get<GameObject>(Get<GameObject>(prefabs, popup).GetComponent<MonoBehaviour>(), "colliderBloquer").SetActive(false);
 		}
 		popupRewardedAd reward = Engine.Prefab("popupRewardedAd").AddComponent<popupRewardedAd>();
 		Set(reward, "RewardedAdsRecived", Prefab<PopupRewardedAdReseived>("PopupRewardedAdReseived"));
