@@ -334,13 +334,12 @@ public class FacebookMenu : MonoBehaviour
                     {
                         System.DateTime lastInvite;
                         // The last invite time is kept as a culture-formatted string in
-                        // PlayerPrefs and parsed back with the current culture.
+                        // PlayerPrefs and parsed back with the current culture; one that does not
+                        // read in it (written in another) counts as none.
                         string date = PlayerPrefs.GetString("DateInvite", string.Empty);
-                        if (date != string.Empty) {
-                            lastInvite = System.DateTime.Parse(date);
-                        } else {
-                            // No stored date means the wait counts from DateTime.MinValue, so the
-                            // first invite is always allowed.
+                        if (!System.DateTime.TryParse(date, out lastInvite)) {
+                            // No readable stored date means the wait counts from DateTime.MinValue,
+                            // so the first invite is always allowed.
                             lastInvite = System.DateTime.MinValue;
                             PlayerPrefs.SetString("DateInvite", lastInvite.ToString());
                         }
@@ -386,9 +385,7 @@ public class FacebookMenu : MonoBehaviour
                         // The gift wait works the same way as the invite wait, under its own
                         // "DateGift" key and limit.
                         string date = PlayerPrefs.GetString("DateGift", string.Empty);
-                        if (date != string.Empty) {
-                            lastGift = System.DateTime.Parse(date);
-                        } else {
+                        if (!System.DateTime.TryParse(date, out lastGift)) {
                             lastGift = System.DateTime.MinValue;
                             PlayerPrefs.SetString("DateGift", lastGift.ToString());
                         }

@@ -230,7 +230,8 @@ public class VirtualPet : MonoBehaviour
         }
     }
     /// <summary>
-    /// This loads each stat's decay start time, or starts the clock now on first run and saves it.
+    /// This loads each stat's decay start time, or starts the clock now and saves it on first run
+    /// or when the saved text does not read in the current culture (it was written in another).
     /// It must run before setAtributInitial, which measures the time away from these values.
     /// </summary>
     private void setStats()
@@ -242,57 +243,35 @@ public class VirtualPet : MonoBehaviour
         string StartTimeClean = PlayerPrefs.GetString("DateTimeClean", string.Empty);
 
         // Lógica de Hambre
-        if (StartTimeHungry != string.Empty)
-        {
-            // The stored text comes from DateTime.ToString(), so parsing depends on the device
-            // culture staying the same between sessions.
-            _StartTimeHungry = DateTime.Parse(StartTimeHungry);
-        }
-        else
+        if (!DateTime.TryParse(StartTimeHungry, out _StartTimeHungry))
         {
             _StartTimeHungry = DateTime.Now;
             PlayerPrefs.SetString("DateTimeHungry", _StartTimeHungry.ToString());
         }
 
         // Lógica de Felicidad
-        if (StartTimeFun != string.Empty)
-        {
-            _StartTimeFun = DateTime.Parse(StartTimeFun);
-        }
-        else
+        if (!DateTime.TryParse(StartTimeFun, out _StartTimeFun))
         {
             _StartTimeFun = DateTime.Now;
             PlayerPrefs.SetString("DateTimeFun", _StartTimeFun.ToString());
         }
 
         // Lógica de Salud
-        if (StartTimeHealth != string.Empty)
-        {
-            _StartTimeHealth = DateTime.Parse(StartTimeHealth);
-        }
-        else
+        if (!DateTime.TryParse(StartTimeHealth, out _StartTimeHealth))
         {
             _StartTimeHealth = DateTime.Now;
             PlayerPrefs.SetString("DateTimeHealth", _StartTimeHealth.ToString());
         }
 
         // Lógica de Energía
-        if (StartTimeEnergy != string.Empty)
-        {
-            _StartTimeEnergy = DateTime.Parse(StartTimeEnergy);
-        }
-        else
+        if (!DateTime.TryParse(StartTimeEnergy, out _StartTimeEnergy))
         {
             _StartTimeEnergy = DateTime.Now;
             PlayerPrefs.SetString("DateTimeEnergy", _StartTimeEnergy.ToString());
         }
 
         // Lógica de Limpieza
-        if (StartTimeClean != string.Empty)
-        {
-            _StartTimeClean = DateTime.Parse(StartTimeClean);
-        }
-        else
+        if (!DateTime.TryParse(StartTimeClean, out _StartTimeClean))
         {
             _StartTimeClean = DateTime.Now;
             PlayerPrefs.SetString("DateTimeClean", _StartTimeClean.ToString());

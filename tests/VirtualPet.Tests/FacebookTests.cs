@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using BxLib.Facebook;
 using Facebook;
@@ -11,6 +12,8 @@ public class FacebookTests : EngineTest
 	[Fact]
 	public void GiftsWaitingAtLoginShowOnTheHudAndTheMenuAcceptsThemSharesInvitesAndSendsGifts()
 	{
+		// The phone is in Korean.
+		CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
 		// A friend has sent the player two gifts.
 		Service.UserId = "2";
 		Service.Recipients.Add("1");
@@ -65,6 +68,21 @@ public class FacebookTests : EngineTest
 		Assert.True(Get<GameObject>(menu, "_popupBloqTime").activeSelf);
 		Assert.Single(Service.Published);
 		Assert.NotEqual(DateTime.MinValue.ToString(), PlayerPrefs.GetString("DateInvite"));
+		Assert.Empty(Engine.Errors);
+
+		// A friend sends one more gift and the phone is set to Spanish: the last invite's time,
+		// saved in Korean, does not read, and the menu invites at once.
+		Service.UserId = "2";
+		new Gift().SendWithSelectorDialog(Common.GiftObjectId, 1, "", "", (r, id, to) => { });
+		Service.UserId = "1";
+		Application.Quit();
+		Restart();
+		CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+		Home();
+		cam = Camera.main;
+		Tap(cam, Get<GameObject>(Object.FindObjectOfType<GuiHud>(), "btn_facebook"));
+		Tap(cam, Get<GameObject>(Object.FindObjectOfType<FacebookMenu>(), "btn_invite"));
+		Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefs.GetString("DateInvite")).Date);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -7,6 +8,8 @@ public class StartTests : EngineTest
 	[Fact]
 	public void StartTheGame()
 	{
+		// The phone is in Korean.
+		CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
 		AndroidJavaClass.Register("com.norrirex.ISAds", new ISAds());
 		HomeScene.Load();
 		Engine.Frame();
@@ -33,6 +36,13 @@ public class StartTests : EngineTest
 		Restart();
 		Assert.Equal(0, PlayerPrefs.GetInt("FirstEntry", -1));
 		Assert.Equal("42", PlayerPrefs.GetString("crry.coin.Stock"));
+
+		// Set to Spanish, the phone cannot read the times saved in Korean: the pet's clocks start
+		// again and the pet is set up as saved.
+		CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+		Home();
+		Assert.Equal(ePetState.Idle, Configuration.Instance.getPetState());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
