@@ -151,7 +151,6 @@ public class FacebookManager : MonoBehaviour {
 	
 	public void ShareLevelUp(string pScore, ShareDelegate callback) {
 		if(FB.IsLoggedIn) {
-			// With no current profile nothing is published and the callback is never invoked.
 			if(Profile.current != null) {
 				Dictionary<string,string> data = new Dictionary<string,string>{
 							{"level","431886196982574"},
@@ -166,6 +165,8 @@ public class FacebookManager : MonoBehaviour {
 											callback(b);
 										}
 									});
+			} else if(null != callback) {
+				callback(false);
 			}
 		} else {
 			if(null != callback) {
@@ -190,6 +191,8 @@ public class FacebookManager : MonoBehaviour {
 											callback(b);
 										}
 									});
+			} else if(null != callback) {
+				callback(false);
 			}
 		} else {
 			if(null != callback) {
@@ -246,6 +249,8 @@ public class FacebookManager : MonoBehaviour {
 						callback(b);
 					}
 				});
+			} else if(null != callback) {
+				callback(false);
 			}
 		} else {
 			if(null != callback) {
@@ -375,8 +380,14 @@ public class FacebookManager : MonoBehaviour {
 	}
 	
 	public void SharePhoto(Texture2D texture, SharePhotoDelegate callback) {
+		// With nobody logged in there is no profile to post for: the share fails.
+		if(Profile.current == null) {
+			if(null != callback) {
+				callback(false);
+			}
+			return;
+		}
 		Picture p = new Picture();
-		// Profile.current is used without a null check, unlike the story methods.
 		p.Publish(Profile.current.userId, texture, null, delegate(Picture pic, bool success) {
 				if(null != callback) {
 					callback(success);
